@@ -1,0 +1,7 @@
+public enum Facing
+{
+    /// <summary>
+    /// Same members and order as Direction, but a separate type with no conversion.
+    /// </summary>
+    up, down, right, left, forward, back
+}
