@@ -12,5 +12,6 @@ public enum BrushState
     Big,
     HorizontalLine,
     VerticalLine,
-    Cross
+    Cross,
+    Single
 };

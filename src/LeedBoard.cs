@@ -34,12 +34,12 @@ public class LeedBoard : MonoBehaviour
 
  	public static LeedBoard Instance { get; private set; }
 
-	private void Start()
+	private void Awake()
 	{
 		#region Description
 		Instance = this;
 		GoldRev.SetActive(false);
-		// Looked up by object name, so it overrides the inspector field. Start fails if no object
+		// Looked up by object name, so it overrides the inspector field. Awake fails if no object
 		// has that name.
 		TimerCountDownText = GameObject.Find("TimerCountDownText").GetComponent<Text>();
 		if (GameInfo.Lang == "RU")
@@ -69,7 +69,7 @@ public class LeedBoard : MonoBehaviour
 			RoundDraw = "Round draw!";
 			InfectionWin = "Infected";
 			SurvWin = "Survivors";
-			ComandWin = "Wins!";
+			ComandWin = " Wins!";
 		}
 		#endregion
 		MyTime = Time.time;

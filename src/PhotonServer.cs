@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
-using VoxelEngine;
 using Debug = UnityEngine.Debug;
 
 //=========Тона сервера
@@ -606,7 +605,7 @@ public class PhotonServer : MonoBehaviour
             {
                 if (LidPlayersContra[a].IDPlayer == IDPlayer)
                 {
-                    LidPlayersTerror.Add(new LeedPlayers(LidPlayersContra[a].IDPlayer, LidPlayersContra[a].ID,
+                    LidPlayersTerror.Add(new LeedPlayers(LidPlayersContra[a].IDPlayer, IDCommand,
                             LidPlayersContra[a].NamePlayer, LidPlayersContra[a].ScoreNum, LidPlayersContra[a].NumDeath,
                             LidPlayersContra[a].ScoreNum));
                     LidPlayersContra.RemoveAt(a);
@@ -619,7 +618,7 @@ public class PhotonServer : MonoBehaviour
             {
                 if (LidPlayersTerror[a].IDPlayer == IDPlayer)
                 {
-                    LidPlayersContra.Add(new LeedPlayers(LidPlayersTerror[a].IDPlayer, LidPlayersTerror[a].ID,
+                    LidPlayersContra.Add(new LeedPlayers(LidPlayersTerror[a].IDPlayer, IDCommand,
                             LidPlayersTerror[a].NamePlayer, LidPlayersTerror[a].ScoreNum, LidPlayersTerror[a].NumDeath,
                             LidPlayersTerror[a].ScoreNum));
                     LidPlayersTerror.RemoveAt(a);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Security;
 using UnityEngine.UI;
 
 public class Shop : MonoBehaviour {

@@ -11,7 +11,7 @@ public class VoxelGrass : DefaultVoxelEvents {
 			voxelInfo.chunk.SetVoxel(voxelInfo.index, 1, true);//change grass to dirt
 		}
 		Index down=new Index(voxelInfo.index.x,voxelInfo.index.y-1,voxelInfo.index.z);
-		if(voxelInfo.GetVoxelType().VTransparency == VTransparency.Solid && voxelInfo.chunk.GetVoxel(down) == 2) {//if grass below gets covered by a solid voxel, change it to dirt
+		if(voxelInfo.GetVoxelType().VTransparency == Transparency.solid && voxelInfo.chunk.GetVoxel(down) == 2) {//if grass below gets covered by a solid voxel, change it to dirt
 			voxelInfo.chunk.SetVoxel(down, 1, true);
 		}
 	}

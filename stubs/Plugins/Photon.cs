@@ -1,0 +1,104 @@
+// Stand-in for Photon PUN (classic): one room with the local player (ID 1), the master client unless
+// the host says otherwise. RPCs for the local player run at once; RPCs for anyone else are printed as sent.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+[AttributeUsage(AttributeTargets.Method)]
+public class PunRPC : Attribute { }
+
+public struct PhotonMessageInfo { }
+
+public class PhotonStream { }
+
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+
+public class PhotonPlayer
+{
+    public int ID { get; }
+
+    public PhotonPlayer(int id) { ID = id; }
+
+    public override string ToString() => "Player " + ID;
+    public override bool Equals(object obj) => obj is PhotonPlayer p && p.ID == ID;
+    public override int GetHashCode() => ID;
+    public static bool operator ==(PhotonPlayer a, PhotonPlayer b) => a is null ? b is null : a.Equals(b);
+    public static bool operator !=(PhotonPlayer a, PhotonPlayer b) => !(a == b);
+}
+
+public static class PhotonNetwork
+{
+    public static PhotonPlayer player { get; } = new PhotonPlayer(1);
+    public static bool isMasterClient { get; set; } = true;
+    /// <summary>The last room/connection request, e.g. "JoinRoom Lobby1" or "Disconnect".</summary>
+    public static string LastRequest { get; private set; }
+
+    public static bool JoinRoom(string roomName) => Request("JoinRoom " + roomName);
+    public static bool JoinRandomRoom() => Request("JoinRandomRoom");
+    public static bool CreateRoom(string roomName) => Request("CreateRoom " + roomName);
+    public static void Disconnect() => Request("Disconnect");
+
+    static bool Request(string request)
+    {
+        LastRequest = request;
+        Debug.Log("Photon: " + request);
+        return true;
+    }
+}
+
+public class PhotonView : MonoBehaviour
+{
+    const BindingFlags Flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
+    public void RPC(string methodName, PhotonTargets target, params object[] parameters)
+    {
+        bool local = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered
+            && (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient);
+        Dispatch(methodName, target, local, parameters);
+    }
+
+    public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters)
+    {
+        Dispatch(methodName, targetPlayer, targetPlayer == PhotonNetwork.player, parameters);
+    }
+
+    void Dispatch(string name, object target, bool local, object[] args)
+    {
+        if (!local)
+        {
+            Debug.Log("RPC sent: " + name + " to " + target + " (" + string.Join(", ", args) + ")");
+            return;
+        }
+        foreach (MonoBehaviour script in gameObject.GetComponents<MonoBehaviour>())
+        {
+            var seen = new HashSet<MethodInfo>();
+            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Flags))
+                {
+                    if (m.Name != name || !seen.Add(m.GetBaseDefinition()) || !Attribute.IsDefined(m, typeof(PunRPC))) continue;
+                    object[] call = Fit(m.GetParameters(), args);
+                    if (call == null) continue;
+                    if (m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, call, null) is IEnumerator routine)
+                        script.StartCoroutine(routine);
+                }
+        }
+    }
+
+    // The arguments in the method's parameter order, or null when they do not fit it.
+    static object[] Fit(ParameterInfo[] ps, object[] args)
+    {
+        bool withInfo = ps.Length == args.Length + 1 && ps[args.Length].ParameterType == typeof(PhotonMessageInfo);
+        if (ps.Length != args.Length && !withInfo) return null;
+        var call = new object[ps.Length];
+        for (int i = 0; i < args.Length; i++)
+        {
+            Type p = ps[i].ParameterType;
+            if (args[i] == null ? p.IsValueType : !p.IsInstanceOfType(args[i])) return null;
+            call[i] = args[i];
+        }
+        if (withInfo) call[args.Length] = new PhotonMessageInfo();
+        return call;
+    }
+}

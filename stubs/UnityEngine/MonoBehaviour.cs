@@ -1,0 +1,75 @@
+// Stands in for the Unity engine (part 3: MonoBehaviour, coroutines, Invoke).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        [NonSerialized] internal bool awoken, started;
+        [NonSerialized] internal int bornFrame;
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return UnityHost.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var m = UnityHost.FindMethod(GetType(), methodName, value, value != null);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            var routine = (IEnumerator)UnityHost.Invoke(m, this, m.GetParameters().Length == 1 ? new[] { value } : null);
+            return UnityHost.StartCoroutine(this, routine, methodName);
+        }
+        public void StopCoroutine(string methodName) { UnityHost.coroutines.ForEach(c => { if (c.owner == this && c.name == methodName) c.done = true; }); }
+        public void StopCoroutine(IEnumerator routine) { UnityHost.coroutines.ForEach(c => { if (c.owner == this && c.root == routine) c.done = true; }); }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+        public void StopAllCoroutines() { UnityHost.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
+
+        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            UnityHost.invokes.Add(new UnityHost.Invocation { owner = this, method = methodName, due = UnityHost.now + time, repeat = repeatRate });
+        }
+        public void CancelInvoke() { UnityHost.invokes.RemoveAll(i => i.owner == this); }
+        public void CancelInvoke(string methodName) { UnityHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+        public bool IsInvoking() { return UnityHost.invokes.Exists(i => i.owner == this); }
+        public bool IsInvoking(string methodName) { return UnityHost.invokes.Exists(i => i.owner == this && i.method == methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal string name;
+        internal IEnumerator root;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object wait;
+        internal double resumeAt;
+        internal int stepFrame;
+        internal bool done;
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+    public sealed class WaitUntil : YieldInstruction
+    {
+        internal readonly Func<bool> ready;
+        public WaitUntil(Func<bool> predicate) { ready = predicate; }
+    }
+    public sealed class WaitWhile : YieldInstruction
+    {
+        internal readonly Func<bool> ready;
+        public WaitWhile(Func<bool> predicate) { ready = () => !predicate(); }
+    }
+}

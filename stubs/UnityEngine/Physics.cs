@@ -1,0 +1,110 @@
+// Stands in for the Unity engine (part 7: colliders and box/ray casts against axis-aligned boxes; no simulation).
+using System;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        internal virtual void Box(out Vector3 min, out Vector3 max) { min = max = transform.position; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        internal override void Box(out Vector3 min, out Vector3 max)
+        {
+            Vector3 s = transform.lossyScale, c = transform.position + center;
+            var half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) / 2f;
+            min = c - half; max = c + half;
+        }
+    }
+
+    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+
+    public class CharacterController : Collider
+    {
+        public Vector3 center;
+        public float height = 2f, radius = 0.5f;
+        public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
+        internal override void Box(out Vector3 min, out Vector3 max)
+        {
+            Vector3 c = transform.position + center, half = new Vector3(radius, height / 2f, radius);
+            min = c - half; max = c + half;
+        }
+    }
+
+    public class Rigidbody : Component
+    {
+        public bool isKinematic, useGravity = true;
+        public Vector3 velocity;
+        public void AddForce(Vector3 force) { velocity += force; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+        public Vector3 point { get; internal set; }
+        public float distance { get; internal set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        {
+            return Sweep(origin, Vector3.zero, direction, out hitInfo, maxDistance);
+        }
+
+        // Sweeps the axis-aligned box (orientation ignored); a box already overlapping at the start is hit at distance 0.
+        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation, float maxDistance)
+        {
+            return Sweep(center, halfExtents, direction, out hitInfo, maxDistance);
+        }
+
+        static bool Sweep(Vector3 from, Vector3 half, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            Vector3 d = direction.normalized;
+            float best = float.PositiveInfinity;
+            foreach (GameObject go in UnityHost.objects)
+            {
+                if (!go.activeInHierarchy || go.destroyed) continue;
+                foreach (Component c in go.components)
+                {
+                    if (!(c is Collider col) || !col.enabled || c.destroyed) continue;
+                    col.Box(out Vector3 min, out Vector3 max);
+                    float t = Enter(from, d, min - half, max + half);
+                    if (t <= maxDistance && t < best)
+                    {
+                        best = t;
+                        hitInfo = new RaycastHit { collider = col, distance = t, point = from + d * t };
+                    }
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
+        // Distance along d at which point p enters the box, or +infinity.
+        static float Enter(Vector3 p, Vector3 d, Vector3 min, Vector3 max)
+        {
+            float tMin = 0f, tMax = float.PositiveInfinity;
+            float[] ps = { p.x, p.y, p.z }, ds = { d.x, d.y, d.z }, mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(ds[i]) < 1e-9f)
+                {
+                    if (ps[i] <= mins[i] || ps[i] >= maxs[i]) return float.PositiveInfinity;
+                    continue;
+                }
+                float a = (mins[i] - ps[i]) / ds[i], b = (maxs[i] - ps[i]) / ds[i];
+                if (a > b) { float s = a; a = b; b = s; }
+                tMin = Math.Max(tMin, a);
+                tMax = Math.Min(tMax, b);
+                if (tMin >= tMax) return float.PositiveInfinity;
+            }
+            return tMin;
+        }
+    }
+}
