@@ -144,13 +144,20 @@ public class NetHost : MonoBehaviour
         Debug.Log("Time " + (inventory.TimerGO.activeSelf ? Timer.Instance.Minutes + ":" + Timer.Instance.Seconds : "hidden") + ", teams "
             + team.RespawnContraText.text + " " + team.RespawnTerrorText.text + ", life " + inventory.LifeText.text + ", gold " + inventory.GoldCoins
             + (inventory.GoldRevenue.activeSelf ? " (+100 shown)" : "") + ", items [" + string.Join(" ", NewInventory.Instance.NumItem
-            .Select((n, i) => n + "x" + NewInventory.Instance.QuantityOfItems[i])) + "]" + (inventory.LostConnectionPanel.activeSelf ? ", connection lost" : ""));
+            .Select((n, i) => n + "x" + NewInventory.Instance.QuantityOfItems[i])) + "]" + (inventory.LostConnectionPanel.activeSelf ? ", connection lost" : "")
+            + (SFXSoundManager.Instance.ShootDamageSND.isPlaying ? ", hit sound" : "") + (SFXSoundManager.Instance.DeathSND.isPlaying ? ", death sound" : "")
+            + ", end board [" + Names(inventory.EndGamePanel) + "], options board [" + Names(OptionsGame.Instance.gameObject) + "]");
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
             AvatarAnim avatar = enemy.GetComponent<AvatarAnim>();
             Debug.Log("Enemy " + enemy.name + " (" + avatar.PlayerID + ", " + avatar.ID + ") at " + enemy.transform.position + " to "
                 + avatar.PositionPlayer + ", turned " + avatar.RotationPlayer + ", " + avatar.PlayerAnimation);
         }
+    }
+
+    static string Names(GameObject board)
+    {
+        return string.Join(" ", board.GetComponentsInChildren<Text>().Where(t => t.name == "Name").Select(t => t.text));
     }
 
     static string Rows(GameObject panel)

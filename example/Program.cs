@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Program
 {
@@ -25,6 +26,8 @@ public static partial class Program
             Console.WriteLine("> " + line);
             if (words[0] == "wait")
                 UnityHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture), Step);
+            else if (words[0] == "show")
+                Show(GameObject.Find(words[1]), "");
             else
                 Act(words);
             UnityHost.Frame(Step);
@@ -64,10 +67,23 @@ public static partial class Program
                 object result = method.Invoke(script, values);
                 if (result is IEnumerator routine)
                     script.StartCoroutine(routine);
+                else if (method.ReturnType != typeof(void))
+                    Console.WriteLine("= " + result);
                 return;
             }
         }
         Console.WriteLine("No method " + words[1] + " with " + (words.Length - 2) + " arguments on " + words[0]);
+    }
+
+    /// <summary>Prints an object and its active children, with what their Texts show, as a player would see it.</summary>
+    static void Show(GameObject go, string indent)
+    {
+        if (go == null || !go.activeSelf)
+            return;
+        Text text = go.GetComponent<Text>();
+        Console.WriteLine(indent + go.name + (text == null ? "" : ": \"" + text.text + "\"" + (text.color == Color.white ? "" : " " + text.color)));
+        for (int i = 0; i < go.transform.childCount; i++)
+            Show(go.transform.GetChild(i).gameObject, indent + "  ");
     }
 
     static bool Fits(ParameterInfo[] parameters, int count)

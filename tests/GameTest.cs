@@ -14,6 +14,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         UnityHost.Reset();
+        PhotonNetwork.isMasterClient = true;
         Console.SetOut(log);
     }
 

@@ -25,6 +25,7 @@ public class VoxelWorldTests : GameTest
         Assert.Equal(38, At(5, 7, 5));
         Assert.Equal(0, At(5, 8, 5));
         Assert.Equal(38, At(-12, -16, 30));
+        Random.InitState(1);
         TreeGenOak.BuildTree(8, ChunkAt(0, 0, 0));
         TreeGenBirch.BuildTree(8, ChunkAt(1, 0, 0));
         TreeGenPine.BuildTree(8, ChunkAt(0, 0, 1));
