@@ -108,7 +108,7 @@ public class NetHost : MonoBehaviour
         Cloud("GetInventoryFromServer", Bytes(items), Bytes(quantities), 100f, 100f, 0f, 0f, 0f, 0, "Contra");
     }
 
-    // The cloud sends the saved prefs: "key=value;key=value".
+    // The cloud sends the saved prefs: "i:key=1;f:key=2.5;s:key=text".
     public void CloudPrefs(string prefs)
     {
         Cloud("LoadInventoryFromCloud", Encoding.UTF8.GetBytes(prefs.Replace(';', '\n')));

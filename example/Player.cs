@@ -140,6 +140,11 @@ public class PlayerView : MonoBehaviour
             + (OptionsGame.Instance.transform.localScale.x > 0 ? ", window shown" : ", window hidden"));
     }
 
+    public void Active(string name)
+    {
+        Debug.Log(name + (GameObject.Find(name) ? " active" : " not active"));
+    }
+
     // The touch look: the player stands at a position and the camera turns to pitch, yaw.
     public void Look(Vector3 position, float pitch, float yaw)
     {

@@ -50,6 +50,7 @@ public static partial class Program
             Console.WriteLine("No active object named " + words[0]);
             return;
         }
+        bool called = false;
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
             foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -69,10 +70,15 @@ public static partial class Program
                     script.StartCoroutine(routine);
                 else if (method.ReturnType != typeof(void))
                     Console.WriteLine("= " + result);
-                return;
+                // An arriving message reaches every script of the object that receives it.
+                if (!method.GetCustomAttributes().Any(a => a.GetType().Name == "PunRPC" || a.GetType().Name == "RPC"))
+                    return;
+                called = true;
+                break;
             }
         }
-        Console.WriteLine("No method " + words[1] + " with " + (words.Length - 2) + " arguments on " + words[0]);
+        if (!called)
+            Console.WriteLine("No method " + words[1] + " with " + (words.Length - 2) + " arguments on " + words[0]);
     }
 
     /// <summary>Prints an object and its active children, with what their Texts show, as a player would see it.</summary>

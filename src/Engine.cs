@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class Engine : MonoBehaviour
 {
     public static string WorldName;
-    public static int ChunkSideLength = 16;
+    public static int ChunkSideLength;
     public static bool EnableMultiplayer;
     public static bool EnablePhotonNetwork;
     public static bool SaveVoxelData;

@@ -9,19 +9,17 @@ public class LogIn : MonoBehaviour
 {
 
     public static LogIn Instance { get; private set; }
-    // The cloud keeps the player's prefs as UTF-8 lines "key=value"; whole numbers come back as
-    // ints, other numbers as floats, the rest as strings.
+    // The cloud keeps the player's prefs as UTF-8 lines "<type>:<key>=<value>", the type i (int),
+    // f (float) or s (string), e.g. "f:MouseSensevity=2.5".
     public void LoadAllPlayerPrefs(byte[] allItems)
     {
         foreach (string line in System.Text.Encoding.UTF8.GetString(allItems).Split('\n'))
         {
             int eq = line.IndexOf('=');
-            if (eq < 1) continue;
-            string key = line.Substring(0, eq), value = line.Substring(eq + 1).TrimEnd('\r');
-            int i;
-            float f;
-            if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) PlayerPrefs.SetInt(key, i);
-            else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) PlayerPrefs.SetFloat(key, f);
+            if (eq < 0) continue;
+            string key = line.Substring(2, eq - 2), value = line.Substring(eq + 1);
+            if (line[0] == 'i') PlayerPrefs.SetInt(key, int.Parse(value, CultureInfo.InvariantCulture));
+            else if (line[0] == 'f') PlayerPrefs.SetFloat(key, float.Parse(value, CultureInfo.InvariantCulture));
             else PlayerPrefs.SetString(key, value);
         }
         PlayerPrefs.Save();

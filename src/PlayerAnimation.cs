@@ -42,43 +42,42 @@ public class PlayerAnimation : MonoBehaviour
 
     class Weapoon
     {
-        public ushort Item;
         public GameObject GO;
         public LobbyShopItem Shop;
         public string Animation;
     }
-    static Weapoon W(ushort item, GameObject go, LobbyShopItem shop, string animation)
+    static Weapoon W(GameObject go, LobbyShopItem shop, string animation)
     {
-        return new Weapoon { Item = item, GO = go, Shop = shop, Animation = animation };
+        return new Weapoon { GO = go, Shop = shop, Animation = animation };
     }
-    // Every hand-held item: its number, its object in the hands, its shop entry, its hand animation.
+    // Every hand-held item (its number after it): its object in the hands, its shop entry, its hand animation.
     Weapoon[] Weapoons()
     {
         return new[] {
-            W(113, Katana, LobbyInventory.KatanaShop, "Katana"),
-            W(114, UZIGO, LobbyInventory.UZIShop, "Pistol"),
-            W(115, PistolDEGO, LobbyInventory.DesertEagleShop, "Pistol"),
-            W(116, NewHatchetGO, LobbyInventory.HatchetShop, "Knife"),
-            W(117, ShotgunBlokyGO, LobbyInventory.ShotgunBlokyShop, "Shotgun"),
-            W(118, M14GO, LobbyInventory.M14Shop, "Rifle"),
-            W(119, PistolGlokGO, LobbyInventory.GlokShop, "Pistol"),
-            W(120, RifleGO, LobbyInventory.AK47Shop, "Rifle"),
-            W(121, PistolGO, LobbyInventory.BerettaShop, "Pistol"),
-            W(122, ShotgunGO, LobbyInventory.ShotgunShop, "Shotgun"),
-            W(123, SniperGO, LobbyInventory.SniperShop, "Sniper"),
-            W(124, GrenadeGO, LobbyInventory.GrenadeShop, "Grenade"),
-            W(125, HatchetGO, LobbyInventory.KnifeShop, "Knife"),
-            W(126, MP5GO, LobbyInventory.MP5Shop, "Rifle"),
-            W(131, Bazooka, LobbyInventory.BazookaShop, "Bazooka"),
-            W(132, RifleModGO, LobbyInventory.AK47ModShop, "Rifle"),
-            W(133, M14ModGO, LobbyInventory.M14ModShop, "Rifle"),
-            W(134, MP5ModGO, LobbyInventory.MP5ModShop, "Rifle"),
-            W(135, UZIModGO, LobbyInventory.UZIModShop, "Pistol"),
-            W(136, ZombieHandsGO, ZombieHandsParameters, "Zombie"),
-            W(137, ZombieGob, ZombieGobParameters, "Gob"),
-            W(138, AKSUGO, LobbyInventory.AKSUShop, "Rifle"),
-            W(139, SWDGO, LobbyInventory.SWDShop, "Sniper"),
-            W(140, KarambitGO, LobbyInventory.KarambitShop, "Knife"),
+            W(Katana, LobbyInventory.KatanaShop, "Katana"), // 113
+            W(UZIGO, LobbyInventory.UZIShop, "Pistol"), // 114
+            W(PistolDEGO, LobbyInventory.DesertEagleShop, "Pistol"), // 115
+            W(NewHatchetGO, LobbyInventory.HatchetShop, "Knife"), // 116
+            W(ShotgunBlokyGO, LobbyInventory.ShotgunBlokyShop, "Shotgun"), // 117
+            W(M14GO, LobbyInventory.M14Shop, "Rifle"), // 118
+            W(PistolGlokGO, LobbyInventory.GlokShop, "Pistol"), // 119
+            W(RifleGO, LobbyInventory.AK47Shop, "Rifle"), // 120
+            W(PistolGO, LobbyInventory.BerettaShop, "Pistol"), // 121
+            W(ShotgunGO, LobbyInventory.ShotgunShop, "Shotgun"), // 122
+            W(SniperGO, LobbyInventory.SniperShop, "Sniper"), // 123
+            W(GrenadeGO, LobbyInventory.GrenadeShop, "Grenade"), // 124
+            W(HatchetGO, LobbyInventory.KnifeShop, "Knife"), // 125
+            W(MP5GO, LobbyInventory.MP5Shop, "Rifle"), // 126
+            W(Bazooka, LobbyInventory.BazookaShop, "Bazooka"), // 131
+            W(RifleModGO, LobbyInventory.AK47ModShop, "Rifle"), // 132
+            W(M14ModGO, LobbyInventory.M14ModShop, "Rifle"), // 133
+            W(MP5ModGO, LobbyInventory.MP5ModShop, "Rifle"), // 134
+            W(UZIModGO, LobbyInventory.UZIModShop, "Pistol"), // 135
+            W(ZombieHandsGO, ZombieHandsParameters, "Zombie"), // 136
+            W(ZombieGob, ZombieGobParameters, "Gob"), // 137
+            W(AKSUGO, LobbyInventory.AKSUShop, "Rifle"), // 138
+            W(SWDGO, LobbyInventory.SWDShop, "Sniper"), // 139
+            W(KarambitGO, LobbyInventory.KarambitShop, "Knife"), // 140
         };
     }
     Weapoon InHands()

@@ -48,8 +48,8 @@ public class LobbyTests : GameTest
         Arrive(cloud, "GetInventoryFromServer", Inventory.GetBytes(new List<ushort> { 113, 28 }), Inventory.GetBytes(new List<ushort> { 1, 50 }), 100f, 100f, 0f, 0f, 0f, 0, "Contra");
         Assert.Equal(new ushort[] { 113, 28 }, Lobby.Instance.GetComponent<LobbyInventory>().TempNumItem);
         Assert.Equal(50, PlayerPrefs.GetInt("Item28"));
-        Arrive(cloud, "LoadInventoryFromCloud", Encoding.UTF8.GetBytes("Sens=2.5\nAK47ShopSelected=1\nNick=Bo b"));
-        Assert.Equal(2.5f, PlayerPrefs.GetFloat("Sens"));
+        Arrive(cloud, "LoadInventoryFromCloud", Encoding.UTF8.GetBytes("f:Sens=2\ni:AK47ShopSelected=1\ns:Nick=Bo b\n"));
+        Assert.Equal(2f, PlayerPrefs.GetFloat("Sens"));
         Assert.Equal(1, PlayerPrefs.GetInt("AK47ShopSelected"));
         Assert.Equal("Bo b", PlayerPrefs.GetString("Nick"));
         Assert.True(lobby.MainMenuPanel.activeSelf);

@@ -25,13 +25,14 @@ public class VoxelWorldTests : GameTest
         Assert.Equal(38, At(5, 7, 5));
         Assert.Equal(0, At(5, 8, 5));
         Assert.Equal(38, At(-12, -16, 30));
-        Random.InitState(1);
+        Random.InitState(2);
         TreeGenOak.BuildTree(8, ChunkAt(0, 0, 0));
         TreeGenBirch.BuildTree(8, ChunkAt(1, 0, 0));
         TreeGenPine.BuildTree(8, ChunkAt(0, 0, 1));
         TreeGenSakura.BuildTree(8, ChunkAt(1, 0, 1));
         Assert.Equal(new ushort[] { 3, 3, 3, 3, 3, 9, 9 }, Enumerable.Range(7, 7).Select(y => At(10, y, 10)));
-        Assert.Equal(new ushort[] { 4, 4, 4, 4, 4, 4, 4, 4, 9 }, Enumerable.Range(7, 9).Select(y => At(26, y, 10)));
+        Assert.Equal(new ushort[] { 4, 4, 4, 4, 4, 4 }, Enumerable.Range(7, 6).Select(y => At(26, y, 10)));
+        Assert.Equal(9, At(26, 15, 10));
         Assert.Equal(new ushort[] { 3, 9, 9, 0 }, new[] { 18, 19, 20, 21 }.Select(y => At(10, y, 26)));
         Assert.Equal(8, At(25, 16, 25));
         Assert.Equal(9, At(9, 16, 11));

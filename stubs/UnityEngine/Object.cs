@@ -86,6 +86,7 @@ namespace UnityEngine
         {
             var dst = new GameObject(src.name, false, src.transform.GetType());
             dst.tag = src.tag;
+            dst.layer = src.layer;
             dst.activeSelfField = src.activeSelf;
             map[src] = dst;
             map[src.transform] = dst.transform;
