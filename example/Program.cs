@@ -107,6 +107,8 @@ public static partial class Program
             return new PhotonPlayer(int.Parse(word));
         if (type == typeof(NetworkPlayer))
             return new NetworkPlayer(int.Parse(word));
+        if (type == typeof(byte[]))
+            return System.Text.Encoding.Unicode.GetBytes(word);
         if (type.IsEnum)
             return Enum.Parse(type, word);
         if (type != typeof(Vector3) && type != typeof(Quaternion))

@@ -81,10 +81,9 @@ public class Engine : MonoBehaviour
         return voxelInfo.chunk.VoxelIndexToPosition(voxelInfo.index);
     }
 
-    // The first voxel that is not empty (nor transparent, when ignoreTransparent is set) on the ray
-    // from origin along direction within range; adjacentIndex is the cell the ray came from, in the
-    // hit voxel's chunk. Null when nothing is hit.
-    public static VoxelInfo VoxelRaycast(Vector3 origin, Vector3 direction, float range, bool ignoreTransparent)
+    // The first voxel that is not empty on the ray from origin along direction within range;
+    // adjacentIndex is the cell the ray came from, in the hit voxel's chunk. Null when nothing is hit.
+    public static VoxelInfo VoxelRaycast(Vector3 origin, Vector3 direction, float range)
     {
         Vector3 d = direction.normalized;
         float[] from = { origin.x + 0.5f, origin.y + 0.5f, origin.z + 0.5f };
@@ -102,7 +101,7 @@ public class Engine : MonoBehaviour
         for (float t = 0; t <= range; )
         {
             VoxelInfo info = CellToVoxelInfo(new Index(cell[0], cell[1], cell[2]), false);
-            if (info != null && info.GetVoxel() != 0 && !(ignoreTransparent && info.GetVoxelType().VTransparency == Transparency.transparent))
+            if (info != null && info.GetVoxel() != 0)
             {
                 info.adjacentIndex = new Index(info.index.x - (axis == 0 ? step[0] : 0), info.index.y - (axis == 1 ? step[1] : 0), info.index.z - (axis == 2 ? step[2] : 0));
                 return info;

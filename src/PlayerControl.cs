@@ -32,7 +32,7 @@ public class PlayerControl : MonoBehaviour
     VoxelInfo LookedAtVoxel()
     {
         Transform eye = Camera.main.transform;
-        return Engine.VoxelRaycast(eye.position, eye.forward, Range, false);
+        return Engine.VoxelRaycast(eye.position, eye.forward, Range);
     }
 
     static VoxelEvents EventsOf(VoxelInfo voxelInfo)

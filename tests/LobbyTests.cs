@@ -95,6 +95,7 @@ public class LobbyTests : GameTest
         GameUI.Instance.TeamPanelGO.SetActive(true);
         Client.SetTeamCount(12, 9);
         Assert.Equal("009:", TeamRespawn.Instance.RespawnTerrorText.text);
+        inventory.AddInventoryItem(28, 5);
         Arrive(Client, "GetInventoryFromServer", Inventory.GetBytes(new List<ushort> { 113 }), Inventory.GetBytes(new List<ushort> { 2 }), 80f, 90f, 1f, 2f, 3f, 500, "Contra");
         Assert.Equal(new ushort[] { 113 }, NewInventory.Instance.NumItem);
         Assert.Equal("80", inventory.LifeText.text);

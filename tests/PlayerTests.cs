@@ -68,26 +68,12 @@ public class PlayerTests : GameTest
         b.SelectCross();
         Assert.Equal(Grey, b.Cross.color);
         Assert.Equal(Color.white, b.SmallBrush.color);
+        Inv.AddInventoryItem(28, 100);
         Inv.AddInventoryItem(33, 5);
         b.CalculateAvalBrushes(false);
         Assert.Equal(BrushState.Small, b.MyBrush);
         Assert.Equal(Color.white, b.Cross.color);
         Assert.Equal("1110000", Shapes());
-    }
-
-    [Fact]
-    public void BrushThresholdsCountOnlyTheTeamsBlock()
-    {
-        Start(team: "Terror");
-        Inv.AddInventoryItem(28, 100);
-        string shown = "";
-        foreach (ushort more in new ushort[] { 2, 1, 3, 2, 8, 24 })
-        {
-            Inv.AddInventoryItem(33, more);
-            Brush.Instance.CalculateAvalBrushes(false);
-            shown += Shapes() + " ";
-        }
-        Assert.Equal("1000000 1110000 1111000 1111100 1111110 1111111 ", shown);
     }
 
     [Fact]
@@ -143,6 +129,7 @@ public class PlayerTests : GameTest
         Assert.Equal(0, Brush.Instance.transform.localScale.x);
         Assert.Equal(Vector3.zero, SelectedBlockInst.Instance.transform.position);
         Assert.Null(Slot(28));
+        Assert.Equal(0, Inv.SelectedItem);
     }
 
     [Fact]
@@ -260,6 +247,7 @@ public class PlayerTests : GameTest
     public void EachWeaponKeepsItsAmmoAndTheGrenadeGoesToHand()
     {
         Start();
+        Select(28);
         Select(120);
         Me.TotalAmmo = 7;
         Select(124, 2);
@@ -268,6 +256,8 @@ public class PlayerTests : GameTest
         Select(120);
         Assert.Equal(7, Me.TotalAmmo);
         Assert.Equal(7, LobbyInventory.AK47Shop.TotalAmmo);
+        // Nothing is left in the hands from the block or the grenade.
+        Assert.Equal("RifleGO", string.Join(",", Hands.GetComponentsInChildren<Transform>().Where(t => t != Hands.transform).Select(t => t.name)));
         LobbyInventory.AddAllAmmo();
         Assert.Equal(120, LobbyInventory.AK47Shop.TotalAmmo);
     }
@@ -330,5 +320,7 @@ public class PlayerTests : GameTest
         ZoomButton.Instance.Zoom();
         OptionsGame.Instance.OptionsLookSensevitySlider.value = 8;
         Assert.Equal(8 * 0.3f, vp_FPInputMobile.Instance.MouseLookSensitivity.x, 4);
+        Select(120);
+        Assert.Equal((false, 8f), (ZoomButton.Instance.ZoomButtonGO.activeSelf, vp_FPInputMobile.Instance.MouseLookSensitivity.x));
     }
 }

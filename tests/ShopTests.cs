@@ -79,6 +79,7 @@ public class ShopTests : GameTest
         Answer();
         Assert.Equal(ammo + 30, PlayerControl.Instance.TotalAmmo);
         Assert.Equal(90, LobbyInventory.SilverCoins);
+        Assert.Equal("90", Inv.SilverCoinsText.text);
         Assert.Contains("Analytics: ByAmmoSilver silver=10", Log);
     }
 

@@ -72,6 +72,24 @@ public class VoxelWorldTests : GameTest
         Assert.Equal(6, At(3, 8, 3));
         Voxel.DestroyBlock(Info(3, 7, 3));
         Assert.Equal(0, At(3, 7, 3));
+        // Without the clients' receiver nothing changes: the change goes only through the RPC.
+        Object.Destroy(PhotonClient.Instance);
+        UnityHost.Frame(0.02f);
+        Voxel.DestroyBlock(Info(3, 8, 3));
+        Assert.Equal(6, At(3, 8, 3));
+    }
+
+    [Fact]
+    public void TheVoxelRayStopsAtTheFirstBlockWithTheCellInFrontAsAdjacent()
+    {
+        Load(1);
+        Voxel.PlaceBlock(Info(0, 8, 3), 5);
+        VoxelInfo hit = Engine.VoxelRaycast(new Vector3(-3, 8, 3), new Vector3(1, 0, 0), 4);
+        Assert.Equal((0, 8, 3, -1), (hit.index.x, hit.index.y, hit.index.z, hit.adjacentIndex.x));
+        Voxel.PlaceBlock(new VoxelInfo(hit.adjacentIndex, hit.chunk), 6);
+        Assert.Equal(6, At(-1, 8, 3));
+        Assert.Equal(4, Engine.VoxelRaycast(new Vector3(0, 8, 6), new Vector3(0, 0, -1), 4).adjacentIndex.z);
+        Assert.Null(Engine.VoxelRaycast(new Vector3(-3, 8, 3), new Vector3(1, 0, 0), 1.4f));
     }
 
     [Fact]
@@ -159,10 +177,11 @@ public class VoxelWorldTests : GameTest
     public void AClientsChunkIsAskedOfTheMasterAndFilledIdenticallyFromItsAnswer()
     {
         Load(1);
-        Engine.EnableMultiplayer = true;
         PhotonNetwork.isMasterClient = false;
         try
         {
+            Assert.True(ChunkManager.SpawnChunk(6, 0, 6).GetComponent<Chunk>().VoxelsDone);
+            Engine.EnableMultiplayer = true;
             Chunk client = ChunkManager.SpawnChunk(5, 0, 5).GetComponent<Chunk>();
             Assert.Contains("RPC sent: SendVoxelData to MasterClient (Player 1, 5, 0, 5)", Log);
             Assert.False(client.VoxelsDone);

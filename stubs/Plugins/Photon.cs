@@ -13,7 +13,7 @@ public struct PhotonMessageInfo { }
 
 public class PhotonStream { }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, MasterClient }
 
 public class PhotonPlayer
 {
@@ -54,8 +54,7 @@ public class PhotonView : MonoBehaviour
 
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
-        bool local = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered
-            && (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient);
+        bool local = target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient;
         Dispatch(methodName, target, local, parameters);
     }
 

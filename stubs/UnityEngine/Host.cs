@@ -79,11 +79,10 @@ namespace UnityEngine
             }
             objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear();
             pendingLevel = -1;
-            now = 0; Time.frameCount = 0; Time.deltaTime = 0; Time.timeScale = 1;
+            now = 0; Time.frameCount = 0; Time.deltaTime = 0;
             Application.loadedLevel = 0;
             Network.ResetState();
             PlayerPrefs.ClearMemory();
-            Input.mousePosition = Vector3.zero;
         }
 
         internal static void LoadLevel(int level)
@@ -94,7 +93,7 @@ namespace UnityEngine
         static void Load(int level)
         {
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) Kill(go);
+                if (!go.destroyed && go.transform.parentT == null) Kill(go);
             Application.loadedLevel = level;
             if (levels.TryGetValue(level, out Action build)) build();
             else Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings.");
@@ -192,23 +191,20 @@ namespace UnityEngine
 
         internal static bool Fits(Type p, object arg) { return arg == null ? !p.IsValueType || Nullable.GetUnderlyingType(p) != null : p.IsInstanceOfType(arg); }
 
-        internal static MethodInfo FindMethod(Type type, string name, object arg, bool hasArg)
+        internal static MethodInfo FindMethod(Type type, string name)
         {
-            List<MethodInfo> ms = Methods(type, name);
-            if (hasArg) foreach (MethodInfo m in ms) { var ps = m.GetParameters(); if (ps.Length == 1 && Fits(ps[0].ParameterType, arg)) return m; }
-            return ms.Find(m => m.GetParameters().Length == 0);
+            return Methods(type, name).Find(m => m.GetParameters().Length == 0);
         }
 
-        // Finds methods of that name whose parameters fit args (a trailing parameter of type extra may be added).
-        internal static MethodInfo FindFitting(Type type, string name, object[] args, Type extra, Func<MethodInfo, bool> filter)
+        // Finds methods of that name whose parameters fit args.
+        internal static MethodInfo FindFitting(Type type, string name, object[] args, Func<MethodInfo, bool> filter)
         {
             foreach (MethodInfo m in Methods(type, name))
             {
                 ParameterInfo[] ps = m.GetParameters();
-                int n = ps.Length == args.Length + 1 && ps[ps.Length - 1].ParameterType == extra ? args.Length : ps.Length;
-                if (n != args.Length || !filter(m)) continue;
+                if (ps.Length != args.Length || !filter(m)) continue;
                 bool ok = true;
-                for (int i = 0; i < n && ok; i++) ok = Fits(ps[i].ParameterType, args[i]);
+                for (int i = 0; i < ps.Length && ok; i++) ok = Fits(ps[i].ParameterType, args[i]);
                 if (ok) return m;
             }
             return null;
@@ -228,29 +224,18 @@ namespace UnityEngine
 
         internal static bool Call(MonoBehaviour mb, string name)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name, null, false);
+            MethodInfo m = FindMethod(mb.GetType(), name);
             if (m != null) Run(m, mb, null);
             return m != null;
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasArg, bool require)
+        // Sends a message without argument to the scripts of every active object, as Unity does.
+        internal static void Broadcast(string name)
         {
-            if (!go.activeInHierarchy) return;
-            bool any = false;
-            foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed)
-                {
-                    MethodInfo m = FindMethod(mb.GetType(), name, value, hasArg);
-                    if (m == null) continue;
-                    any = true;
-                    Run(m, mb, m.GetParameters().Length == 1 ? new[] { value } : null);
-                }
-            if (!any && require) Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-
-        internal static void Broadcast(string name, object value)
-        {
-            foreach (GameObject go in objects.ToArray()) if (!go.destroyed) SendMessage(go, name, value, true, false);
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.activeInHierarchy)
+                    foreach (Component c in go.components.ToArray())
+                        if (c is MonoBehaviour mb && !mb.destroyed) Call(mb, name);
         }
 
         // ---- coroutines ----
@@ -262,7 +247,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, name = name, root = routine };
+            var co = new Coroutine { owner = owner, name = name };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);
@@ -276,8 +261,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return co.resumeAt <= now + Eps;
                 case Coroutine other: return other.done;
-                case WaitUntil u: return u.ready();
-                case WaitWhile w: return w.ready();
                 default: return true;
             }
         }

@@ -11,21 +11,18 @@ namespace UnityEngine
         [NonSerialized] internal int bornFrame;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return UnityHost.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var m = UnityHost.FindMethod(GetType(), methodName, value, value != null);
+            var m = UnityHost.FindMethod(GetType(), methodName);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            var routine = (IEnumerator)UnityHost.Invoke(m, this, m.GetParameters().Length == 1 ? new[] { value } : null);
+            var routine = (IEnumerator)UnityHost.Invoke(m, this, null);
             return UnityHost.StartCoroutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { UnityHost.coroutines.ForEach(c => { if (c.owner == this && c.name == methodName) c.done = true; }); }
-        public void StopCoroutine(IEnumerator routine) { UnityHost.coroutines.ForEach(c => { if (c.owner == this && c.root == routine) c.done = true; }); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { UnityHost.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
@@ -33,12 +30,7 @@ namespace UnityEngine
         {
             UnityHost.invokes.Add(new UnityHost.Invocation { owner = this, method = methodName, due = UnityHost.now + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { UnityHost.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { UnityHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return UnityHost.invokes.Exists(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return UnityHost.invokes.Exists(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -47,7 +39,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal double resumeAt;
@@ -61,15 +52,4 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitUntil : YieldInstruction
-    {
-        internal readonly Func<bool> ready;
-        public WaitUntil(Func<bool> predicate) { ready = predicate; }
-    }
-    public sealed class WaitWhile : YieldInstruction
-    {
-        internal readonly Func<bool> ready;
-        public WaitWhile(Func<bool> predicate) { ready = () => !predicate(); }
-    }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public int GetInstanceID() { return id; }
 
         public static implicit operator bool(Object exists) { return !ReferenceEquals(exists, null) && !exists.destroyed; }
         public static bool operator ==(Object x, Object y)
@@ -27,21 +26,11 @@ namespace UnityEngine
         public override int GetHashCode() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, default, default); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, default, default); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, default, default); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, default, default); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, default, default); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) UnityHost.destroys.Add((obj, UnityHost.now + Math.Max(0f, t))); }
-        public static void DestroyImmediate(Object obj) { UnityHost.Kill(obj); }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keepOnLoad = true;
-        }
 
         public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -57,26 +46,18 @@ namespace UnityEngine
         }
 
         // Copies a GameObject hierarchy (or a component's object, returning the copied component).
-        static Object Clone(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
+        static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (!(original is GameObject) && !(original is Component))
-            {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, original.GetType(), typeof(Object), null);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var order = new List<GameObject>();
             GameObject root = CopyTree(source, map, order);
             foreach (var pair in map)
-                if (pair.Key is Component from) CopyFields(from, pair.Value, from.GetType(), typeof(Component), map);
+                if (pair.Key is Component from) CopyFields(from, pair.Value, map);
             root.name = source.name + "(Clone)";
-            if (!place && !parent) { position = source.transform.position; rotation = source.transform.rotation; place = true; }
-            if (place) { root.transform.localPosition = position; root.transform.localRotation = rotation; }
-            if (parent) root.transform.SetParent(parent, false);
+            if (!place) { position = source.transform.position; rotation = source.transform.rotation; }
+            root.transform.localPosition = position; root.transform.localRotation = rotation;
             UnityHost.objects.AddRange(order);
             UnityHost.Activate(order);
             return map[original];
@@ -84,9 +65,8 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, List<GameObject> order)
         {
-            var dst = new GameObject(src.name, false, src.transform.GetType());
+            var dst = new GameObject(src.name, false);
             dst.tag = src.tag;
-            dst.layer = src.layer;
             dst.activeSelfField = src.activeSelf;
             map[src] = dst;
             map[src.transform] = dst.transform;
@@ -109,10 +89,10 @@ namespace UnityEngine
             return dst;
         }
 
-        // Shallow field copy (fields declared below 'stop'); arrays and lists are copied and their references remapped.
-        static void CopyFields(object from, object to, Type t, Type stop, Dictionary<Object, Object> map)
+        // Shallow field copy (fields declared below Component); arrays and lists are copied and their references remapped.
+        static void CopyFields(Component from, Object to, Dictionary<Object, Object> map)
         {
-            for (; t != null && t != stop; t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Remap(f.GetValue(from), map));
             if (to is Renderer r) r.instanced = false;
@@ -120,7 +100,6 @@ namespace UnityEngine
 
         static object Remap(object v, Dictionary<Object, Object> map)
         {
-            if (map == null) return v;
             if (v is Events.UnityEventBase ev) return ev.Copy();
             if (v is Object o) return map.TryGetValue(o, out Object m) ? m : v;
             if (v is Array a)

@@ -21,13 +21,10 @@ namespace UnityEngine
         }
     }
 
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
     public class CharacterController : Collider
     {
         public Vector3 center;
         public float height = 2f, radius = 0.5f;
-        public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
         internal override void Box(out Vector3 min, out Vector3 max)
         {
             Vector3 c = transform.position + center, half = new Vector3(radius, height / 2f, radius);
@@ -37,7 +34,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic, useGravity = true;
         public Vector3 velocity;
         public void AddForce(Vector3 force) { velocity += force; }
     }
@@ -45,25 +41,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Sweep(origin, Vector3.zero, direction, out hitInfo, maxDistance);
-        }
-
         // Sweeps the axis-aligned box (orientation ignored); a box already overlapping at the start is hit at distance 0.
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation, float maxDistance)
-        {
-            return Sweep(center, halfExtents, direction, out hitInfo, maxDistance);
-        }
-
-        static bool Sweep(Vector3 from, Vector3 half, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
             Vector3 d = direction.normalized;
@@ -75,11 +58,11 @@ namespace UnityEngine
                 {
                     if (!(c is Collider col) || !col.enabled || c.destroyed) continue;
                     col.Box(out Vector3 min, out Vector3 max);
-                    float t = Enter(from, d, min - half, max + half);
+                    float t = Enter(center, d, min - halfExtents, max + halfExtents);
                     if (t <= maxDistance && t < best)
                     {
                         best = t;
-                        hitInfo = new RaycastHit { collider = col, distance = t, point = from + d * t };
+                        hitInfo = new RaycastHit { collider = col };
                     }
                 }
             }
