@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
     {
         UnityHost.Reset();
         PhotonNetwork.isMasterClient = true;
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Console.SetOut(log);
     }
 
