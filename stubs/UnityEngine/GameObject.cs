@@ -51,6 +51,23 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (Component c in components) if (c is T t && !c.destroyed) return t; return default(T); }
+
+        // Calls the method of that name on every script of an active object, with the value when it takes one.
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value)
+        {
+            if (!activeInHierarchy) return;
+            bool found = false;
+            foreach (Component c in components.ToArray())
+            {
+                if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
+                System.Reflection.MethodInfo m = UnityHost.FindFitting(mb.GetType(), methodName, new[] { value }, x => true);
+                if (m == null && (m = UnityHost.FindMethod(mb.GetType(), methodName)) == null) continue;
+                found = true;
+                UnityHost.Run(m, mb, m.GetParameters().Length == 0 ? null : new[] { value });
+            }
+            if (!found) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
         public T[] GetComponents<T>()
         {
             var list = new List<T>();

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Method)] public sealed class RPC : Attribute { }
 
-    public enum RPCMode { Server = 0, All = 2 }
+    public enum RPCMode { Server = 0, Others = 1, All = 2 }
 
     public struct NetworkPlayer
     {
@@ -42,7 +42,7 @@ namespace UnityEngine
     {
         public void RPC(string name, RPCMode mode, params object[] args)
         {
-            bool local = mode == RPCMode.All || Network.isServer;
+            bool local = mode == RPCMode.All || (mode == RPCMode.Server && Network.isServer);
             Send(name, local, mode.ToString(), args);
         }
         public void RPC(string name, NetworkPlayer target, params object[] args) { Send(name, target == Network.player, target.ToString(), args); }
