@@ -14,4 +14,11 @@ public class DefaultVoxelEvents : VoxelEvents
     {
         GlobalVoxelEvents.OnLook(voxelInfo);
     }
+    // A solid block placed on grass turns that grass to dirt.
+    public override void OnBlockPlace(VoxelInfo voxelInfo)
+    {
+        Index down = new Index(voxelInfo.index.x, voxelInfo.index.y - 1, voxelInfo.index.z);
+        if (voxelInfo.GetVoxelType().VTransparency == Transparency.solid && voxelInfo.chunk.GetVoxel(down) == 2)
+            voxelInfo.chunk.SetVoxel(down, 1, true);
+    }
 }

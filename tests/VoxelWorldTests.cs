@@ -141,7 +141,7 @@ public class VoxelWorldTests : GameTest
     }
 
     [Fact]
-    public void GrassUnderABlockOrCoveredByGrassTurnsToDirt()
+    public void GrassUnderABlockOrCoveredByASolidBlockTurnsToDirt()
     {
         Load(1);
         Voxel.PlaceBlock(Info(3, 8, 3), 2);
@@ -150,6 +150,11 @@ public class VoxelWorldTests : GameTest
         Assert.Equal(new ushort[] { 1, 2 }, new[] { At(3, 8, 3), At(3, 9, 3) });
         Voxel.PlaceBlock(Info(3, 6, 3), 2);
         Assert.Equal(1, At(3, 6, 3));
+        Voxel.PlaceBlock(Info(4, 8, 3), 2);
+        Voxel.PlaceBlock(Info(5, 8, 3), 2);
+        Voxel.PlaceBlock(Info(4, 9, 3), 28);
+        Voxel.PlaceBlock(Info(5, 9, 3), 13);
+        Assert.Equal(new ushort[] { 1, 2 }, new[] { At(4, 8, 3), At(5, 8, 3) });
     }
 
     [Fact]
