@@ -1,8 +1,6 @@
 // Stand-in for Photon PUN (classic): one room with the local player (ID 1), the master client unless
 // the host says otherwise. RPCs for the local player run at once; RPCs for anyone else are printed as sent.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -50,8 +48,6 @@ public static class PhotonNetwork
 
 public class PhotonView : MonoBehaviour
 {
-    const BindingFlags Flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         bool local = target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient;
@@ -67,37 +63,11 @@ public class PhotonView : MonoBehaviour
     {
         if (!local)
         {
-            Debug.Log("RPC sent: " + name + " to " + target + " (" + string.Join(", ", args) + ")");
+            UnityHost.PrintSent(name, target, args);
             return;
         }
         foreach (MonoBehaviour script in gameObject.GetComponents<MonoBehaviour>())
-        {
-            var seen = new HashSet<MethodInfo>();
-            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(Flags))
-                {
-                    if (m.Name != name || !seen.Add(m.GetBaseDefinition()) || !Attribute.IsDefined(m, typeof(PunRPC))) continue;
-                    object[] call = Fit(m.GetParameters(), args);
-                    if (call == null) continue;
-                    if (m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, call, null) is IEnumerator routine)
-                        script.StartCoroutine(routine);
-                }
-        }
-    }
-
-    // The arguments in the method's parameter order, or null when they do not fit it.
-    static object[] Fit(ParameterInfo[] ps, object[] args)
-    {
-        bool withInfo = ps.Length == args.Length + 1 && ps[args.Length].ParameterType == typeof(PhotonMessageInfo);
-        if (ps.Length != args.Length && !withInfo) return null;
-        var call = new object[ps.Length];
-        for (int i = 0; i < args.Length; i++)
-        {
-            Type p = ps[i].ParameterType;
-            if (args[i] == null ? p.IsValueType : !p.IsInstanceOfType(args[i])) return null;
-            call[i] = args[i];
-        }
-        if (withInfo) call[args.Length] = new PhotonMessageInfo();
-        return call;
+            foreach (MethodInfo m in UnityHost.Fitting(script.GetType(), name, args))
+                if (Attribute.IsDefined(m, typeof(PunRPC))) UnityHost.Run(m, script, args);
     }
 }

@@ -17,7 +17,7 @@ public class vp_MPConnection : MonoBehaviour
 {
     public void CreateRandomOwnRoom()
     {
-        PhotonNetwork.CreateRoom("Room" + new System.Random().Next(100000, 1000000));
+        PhotonNetwork.CreateRoom("Room" + Random.Range(100000, 1000000));
     }
 }
 

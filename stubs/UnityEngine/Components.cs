@@ -29,7 +29,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material shared;
-        internal bool instanced;
+        [System.NonSerialized] bool instanced;
         public bool enabled = true;
         // Unity gives each renderer its own copy of the material on first use.
         public Material material

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,14 +40,17 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type componentType)
         {
+            Component c = Attach(componentType);
+            if (c is MonoBehaviour mb && activeInHierarchy) UnityHost.Wake(mb);
+            return c;
+        }
+        // A new component on this object, not yet awoken.
+        internal Component Attach(Type componentType)
+        {
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             components.Add(c);
-            if (c is MonoBehaviour mb)
-            {
-                mb.bornFrame = Time.frameCount;
-                if (activeInHierarchy) UnityHost.Wake(mb);
-            }
+            if (c is MonoBehaviour mb) mb.bornFrame = Time.frameCount;
             return c;
         }
 
@@ -61,8 +65,8 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
-                System.Reflection.MethodInfo m = UnityHost.FindFitting(mb.GetType(), methodName, new[] { value }, x => true);
-                if (m == null && (m = UnityHost.FindMethod(mb.GetType(), methodName)) == null) continue;
+                System.Reflection.MethodInfo m = UnityHost.Fitting(mb.GetType(), methodName, new[] { value }).FirstOrDefault() ?? UnityHost.FindMethod(mb.GetType(), methodName);
+                if (m == null) continue;
                 found = true;
                 UnityHost.Run(m, mb, m.GetParameters().Length == 0 ? null : new[] { value });
             }

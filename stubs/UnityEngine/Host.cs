@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -42,7 +43,7 @@ namespace UnityEngine
                 now += deltaTime;
                 int frame = ++Time.frameCount;
                 var scripts = new List<MonoBehaviour>();
-                foreach (GameObject go in objects.ToArray())
+                foreach (GameObject go in objects)
                     foreach (Component c in go.components) if (c is MonoBehaviour mb) scripts.Add(mb);
                 foreach (MonoBehaviour mb in scripts)
                     if (Live(mb) && mb.awoken && !mb.started && mb.bornFrame < frame) { mb.started = true; Call(mb, "Start"); }
@@ -107,7 +108,7 @@ namespace UnityEngine
             if (mb.awoken || mb.destroyed) return;
             mb.awoken = true;
             Call(mb, "Awake");
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
+            if (Live(mb)) Call(mb, "OnEnable");
         }
 
         internal static List<GameObject> ActiveTree(GameObject root)
@@ -169,7 +170,7 @@ namespace UnityEngine
             {
                 if (comp is MonoBehaviour mb && mb.awoken)
                 {
-                    if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+                    if (Live(mb)) Call(mb, "OnDisable");
                     Call(mb, "OnDestroy");
                 }
                 comp.gameObject.components.Remove(comp);
@@ -183,9 +184,10 @@ namespace UnityEngine
         {
             if (methodCache.TryGetValue((type, name), out List<MethodInfo> list)) return list;
             list = new List<MethodInfo>();
+            var overridden = new HashSet<MethodInfo>();
             for (Type t = type; t != null; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && !m.IsGenericMethodDefinition) list.Add(m);
+                    if (m.Name == name && !m.IsGenericMethodDefinition && overridden.Add(m.GetBaseDefinition())) list.Add(m);
             return methodCache[(type, name)] = list;
         }
 
@@ -196,18 +198,23 @@ namespace UnityEngine
             return Methods(type, name).Find(m => m.GetParameters().Length == 0);
         }
 
-        // Finds methods of that name whose parameters fit args.
-        internal static MethodInfo FindFitting(Type type, string name, object[] args, Func<MethodInfo, bool> filter)
+        // The methods of that name whose parameters fit args, most derived first.
+        internal static IEnumerable<MethodInfo> Fitting(Type type, string name, object[] args)
         {
             foreach (MethodInfo m in Methods(type, name))
             {
                 ParameterInfo[] ps = m.GetParameters();
-                if (ps.Length != args.Length || !filter(m)) continue;
+                if (ps.Length != args.Length) continue;
                 bool ok = true;
                 for (int i = 0; i < ps.Length && ok; i++) ok = Fits(ps[i].ParameterType, args[i]);
-                if (ok) return m;
+                if (ok) yield return m;
             }
-            return null;
+        }
+
+        // An RPC for another peer goes no further than this line.
+        internal static void PrintSent(string name, object receivers, object[] args)
+        {
+            Debug.Log("RPC sent: " + name + " to " + receivers + " (" + string.Join(", ", Array.ConvertAll(args, a => a == null ? "null" : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")");
         }
 
         internal static object Invoke(MethodInfo m, object target, object[] args)

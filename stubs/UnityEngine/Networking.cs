@@ -52,14 +52,14 @@ namespace UnityEngine
             args = args ?? new object[] { null };
             if (!local)
             {
-                Console.Out.WriteLine("RPC sent: " + name + " to " + receivers + " (" + string.Join(", ", args.Select(a => a == null ? "null" : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")");
+                UnityHost.PrintSent(name, receivers, args);
                 return;
             }
             bool found = false;
             foreach (Component c in gameObject.components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
-                MethodInfo m = UnityHost.FindFitting(mb.GetType(), name, args, IsRpc);
+                MethodInfo m = UnityHost.Fitting(mb.GetType(), name, args).FirstOrDefault(IsRpc);
                 if (m == null) continue;
                 found = true;
                 UnityHost.Run(m, mb, args);
@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static bool IsRpc(MethodInfo m)
         {
-            return m.GetCustomAttributes(true).Any(a => a.GetType().Name is "RPC" or "PunRPC" or "RPCAttribute" or "PunRPCAttribute");
+            return m.GetCustomAttributes(true).Any(a => a is RPC || a.GetType().Name == "PunRPC");
         }
     }
 }

@@ -74,11 +74,7 @@ namespace UnityEngine
             foreach (Component c in src.components)
             {
                 if (c is Transform || !c) continue;
-                var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                nc.gameObject = dst;
-                if (nc is MonoBehaviour mb) mb.bornFrame = Time.frameCount;
-                dst.components.Add(nc);
-                map[c] = nc;
+                map[c] = dst.Attach(c.GetType());
             }
             foreach (Transform child in src.transform.children)
             {
@@ -95,7 +91,6 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Remap(f.GetValue(from), map));
-            if (to is Renderer r) r.instanced = false;
         }
 
         static object Remap(object v, Dictionary<Object, Object> map)
