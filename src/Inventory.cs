@@ -54,7 +54,7 @@ public class Inventory : MonoBehaviour
     public void SaveGameToServer()
     {
         NewInventory store = NewInventory.Instance;
-        FindObjectOfType<BlokyClient>().SaveInventoryToServer(store.NumItem, store.QuantityOfItems, Life, Hungry, PlayerPositionX, PlayerPositionY, PlayerPositionZ, GoldCoins, ID);
+        Engine.BlokyNetwork.GetComponent<BlokyClient>().SaveInventoryToServer(store.NumItem, store.QuantityOfItems, Life, Hungry, PlayerPositionX, PlayerPositionY, PlayerPositionZ, GoldCoins, ID);
     }
     public void ExitGame()
     {
