@@ -1,4 +1,4 @@
-// Level part for the lobby (level 0): the lobby object (tag "Lobby": Lobby, PLobby, LobbyInventory), LogIn,
+// Level part for the lobby (level 0): the lobby object (tag "Lobby": Lobby, PLobby, LobbyInventory),
 // the log-in and main menu panels, the server list, the team panels, the map browser and the cloud client.
 // BlockServerParts adds what the block-server client reads in each level (a lobby holder in level 1).
 // "Net" stands for the servers and the connection: it hands this peer what they send with bytes in it.
@@ -19,7 +19,6 @@ public static partial class Program
         plobby.CloudStatusText = MakeText("CloudStatus", canvas);
         plobby.LogInPanel = MakePanel("LogInPanel", canvas, true);
         plobby.MainMenuPanel = MakePanel("MainMenuPanel", canvas, false);
-        Make("LogIn").AddComponent<LogIn>();
 
         lobby.LobbyPanel = MakePanel("LobbyPanel", canvas, true);
         for (int id = 1; id <= 2; id++)
@@ -136,28 +135,23 @@ public class NetHost : MonoBehaviour
                 .Select(f => Path.GetRelativePath(maps, f) + "=\"" + File.ReadAllText(f) + "\"")));
     }
 
-    // What the block-server client changed in the match: time, team counts, the player's state, enemies.
+    // What the block-server client changed in the match: time, team counts, the player's state, enemies
+    // (the boards it fills: Host Board).
     public void Match()
     {
         Inventory inventory = Inventory.Instance;
         TeamRespawn team = inventory.TeamPanelGO.GetComponent<TeamRespawn>();
         Debug.Log("Time " + (inventory.TimerGO.activeSelf ? Timer.Instance.Minutes + ":" + Timer.Instance.Seconds : "hidden") + ", teams "
             + team.RespawnContraText.text + " " + team.RespawnTerrorText.text + ", life " + inventory.LifeText.text + ", gold " + inventory.GoldCoins
-            + (inventory.GoldRevenue.activeSelf ? " (+100 shown)" : "") + ", items [" + string.Join(" ", NewInventory.Instance.NumItem
-            .Select((n, i) => n + "x" + NewInventory.Instance.QuantityOfItems[i])) + "]" + (inventory.LostConnectionPanel.activeSelf ? ", connection lost" : "")
-            + (SFXSoundManager.Instance.ShootDamageSND.isPlaying ? ", hit sound" : "") + (SFXSoundManager.Instance.DeathSND.isPlaying ? ", death sound" : "")
-            + ", end board [" + Names(inventory.EndGamePanel) + "], options board [" + Names(OptionsGame.Instance.gameObject) + "]");
+            + (inventory.GoldRevenue.activeSelf ? " (+100 shown)" : "") + ", items [" + PlayerView.Items() + "]"
+            + (inventory.LostConnectionPanel.activeSelf ? ", connection lost" : "")
+            + (SFXSoundManager.Instance.ShootDamageSND.isPlaying ? ", hit sound" : "") + (SFXSoundManager.Instance.DeathSND.isPlaying ? ", death sound" : ""));
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
             AvatarAnim avatar = enemy.GetComponent<AvatarAnim>();
             Debug.Log("Enemy " + enemy.name + " (" + avatar.PlayerID + ", " + avatar.ID + ") at " + enemy.transform.position + " to "
                 + avatar.PositionPlayer + ", turned " + avatar.RotationPlayer + ", " + avatar.PlayerAnimation);
         }
-    }
-
-    static string Names(GameObject board)
-    {
-        return string.Join(" ", board.GetComponentsInChildren<Text>().Where(t => t.name == "Name").Select(t => t.text));
     }
 
     static string Rows(GameObject panel)

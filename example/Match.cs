@@ -1,8 +1,6 @@
 // Level part for the match over Photon: the team, time, kill-feed, scoreboard, end-of-round and team
 // choice panels, the spawn director with its spawn points and prefabs, the touch UI prefab for UIInit,
 // and "Host", which stands for what the lobby and the room decide for this peer.
-using System;
-using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,9 +13,7 @@ public static partial class Program
     {
         GameUI ui = GameUI.Instance;
         GameObject canvas = ui.transform.parent.gameObject;
-        // Prefabs sit under an inactive holder: they do not run, and their copies are active.
-        GameObject prefabs = Make("MatchPrefabs");
-        prefabs.SetActive(false);
+        GameObject prefabs = MakePanel("MatchPrefabs", null, false);
 
         Timer timer = ui.TimePanelGO.AddComponent<Timer>();
         timer.Minutes = 10;
@@ -29,15 +25,14 @@ public static partial class Program
         ui.TeamPanelGO.AddComponent<TeamWin>();
         MakeText("WinText", ui.CommandWinPanelGO);
         MakeText("GoldText", ui.GoldRevenueGO);
-        ui.ServiceInfoGO = Make("ServiceInfo", canvas);
+        ui.ServiceInfoGO = MakePanel("ServiceInfo", canvas, false);
         MakeText("ServiceInfoText", ui.ServiceInfoGO);
-        ui.ServiceInfoGO.SetActive(false);
 
         Make("KillerPanel", canvas, "KillerPanel").AddComponent<KillerPanel>().LinePrefab = TextRow("KillLine", prefabs, "Killer", "Weapoon", "Killed");
 
         // Scoreboard rows: the first child holds name, kills, deaths, gold and the gold icon (a header: its text).
-        GameObject line = TextRow("Row", Make("LeedLine", prefabs), "Name", "Score", "Deaths", "Gold", "GoldIcon").transform.parent.gameObject;
-        GameObject description = TextRow("Row", Make("LeedDescription", prefabs), "Description").transform.parent.gameObject;
+        GameObject line = RowPrefab("LeedLine", prefabs, "Name", "Score", "Deaths", "Gold", "GoldIcon");
+        GameObject description = RowPrefab("LeedDescription", prefabs, "Description");
         OptionsGame options = UnityEngine.Object.FindObjectOfType<OptionsGame>();
         options.LinePrefab = line;
         options.DescriptionPrefab = description;
@@ -115,7 +110,7 @@ public class MatchHost : MonoBehaviour
     public void Set(string field, string value)
     {
         FieldInfo info = typeof(GameInfo).GetField(field);
-        info.SetValue(null, Convert.ChangeType(value, info.FieldType, CultureInfo.InvariantCulture));
+        info.SetValue(null, Program.Convert(value, info.FieldType));
     }
 
     public void Load(int level)

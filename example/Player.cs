@@ -1,7 +1,7 @@
 // Level part for the player: the player (PlayerControl, CharacterController, the vp_ kit's parts and
 // PlayerAudio) with the main camera and the hands (PlayerAnimation and its weapon objects), the brush
 // panel, the inventory (Inventory on the Engine object; NewInventory with "ItemPanel", its cells and the
-// slot prefab), the block marker, the options window with LogIn, the reload and zoom buttons.
+// slot prefab), the block marker, the options window, the reload and zoom buttons.
 // Touch buttons: "Player Fire 0|1" (fire/dig, build), "Item<n> SelectThisItem" (a slot's click),
 // "Pointer Drag Item<n>". PlayerView is the host's eye and the touch look: it prints the player's state.
 using System.Linq;
@@ -68,8 +68,7 @@ public static partial class Program
 
         Make("SelectedBlock").AddComponent<SelectedBlockInst>().gameObject.AddComponent<MeshRenderer>();
 
-        Make("LogIn").AddComponent<LogIn>();
-        OptionsGame options = Make("OptionsWindow", canvas).AddComponent<OptionsGame>();
+        OptionsGame options = Make("OptionsGame", canvas).AddComponent<OptionsGame>();
         Make("Items", Make("Board", options.gameObject));
         options.OptionsLookSensevitySliderValue = MakeText("SensitivityValue", options.gameObject);
         options.OptionsLookSensevitySlider = Make("SensitivitySlider", options.gameObject).AddComponent<Slider>();
@@ -80,9 +79,8 @@ public static partial class Program
         ReloadButton reload = Make("ReloadButton", canvas).AddComponent<ReloadButton>();
         reload.ClipText = MakeText("Clip", reload.gameObject);
         ZoomButton zoom = Make("Zoom", canvas).AddComponent<ZoomButton>();
-        zoom.ZoomButtonGO = Make("ZoomButton", zoom.gameObject);
+        zoom.ZoomButtonGO = MakePanel("ZoomButton", zoom.gameObject, false);
         zoom.ZoomButtonGO.AddComponent<Button>();
-        zoom.ZoomButtonGO.SetActive(false);
 
         Make("Pointer").AddComponent<Pointer>();
         Make("PlayerView").AddComponent<PlayerView>();
@@ -92,11 +90,6 @@ public static partial class Program
 // The touch screen's pointer on an inventory slot, as the event system sends it.
 public class Pointer : MonoBehaviour
 {
-    public void Click(string slot)
-    {
-        GameObject.Find(slot).GetComponent<DragHandler>().OnPointerClick(new PointerEventData());
-    }
-
     // Drags the slot and lets go of it where there is no drop target.
     public void Drag(string slot)
     {
@@ -114,15 +107,20 @@ public class PlayerView : MonoBehaviour
     // What the player holds, carries and points at.
     public void Show()
     {
-        NewInventory inventory = NewInventory.Instance;
         PlayerControl player = PlayerControl.Instance;
         string hands = string.Join(",", PlayerAnimation.Instance.GetComponentsInChildren<Transform>()
             .Where(t => t != PlayerAnimation.Instance.transform).Select(t => t.name));
-        string items = string.Join(" ", inventory.NumItem.Select((n, i) => n + "x" + inventory.QuantityOfItems[i]
-            + (GameObject.Find("Item" + n).GetComponent<Image>().color != Color.white ? "*" : "")));
-        Debug.Log("Selected " + inventory.SelectedItem + ", hands [" + hands + "] " + PlayerAnimation.Instance.Animation
+        Debug.Log("Selected " + NewInventory.Instance.SelectedItem + ", hands [" + hands + "] " + PlayerAnimation.Instance.Animation
             + ", range " + player.Range + ", fire rate " + player.FireRate + ", clip " + ReloadButton.Instance.ClipText.text
-            + ", items [" + items + "], marker " + SelectedBlockInst.Instance.transform.position + ", player at " + player.transform.position);
+            + ", items [" + Items() + "], marker " + SelectedBlockInst.Instance.transform.position + ", player at " + player.transform.position);
+    }
+
+    // The inventory: item x quantity, the selected slot (greyed) marked *.
+    public static string Items()
+    {
+        NewInventory inventory = NewInventory.Instance;
+        return string.Join(" ", inventory.NumItem.Select((n, i) => n + "x" + inventory.QuantityOfItems[i]
+            + (GameObject.Find("Item" + n).GetComponent<Image>().color != Color.white ? "*" : "")));
     }
 
     public void Brushes()
@@ -138,11 +136,6 @@ public class PlayerView : MonoBehaviour
         Debug.Log("Sensitivity " + global::Options.MouseSensevity + ", label " + OptionsGame.Instance.OptionsLookSensevitySliderValue.text
             + ", look input " + vp_FPInputMobile.Instance.MouseLookSensitivity.x + ", saved " + PlayerPrefs.GetFloat("MouseSensevity", 0)
             + (OptionsGame.Instance.transform.localScale.x > 0 ? ", window shown" : ", window hidden"));
-    }
-
-    public void Active(string name)
-    {
-        Debug.Log(name + (GameObject.Find(name) ? " active" : " not active"));
     }
 
     // The touch look: the player stands at a position and the camera turns to pitch, yaw.

@@ -99,7 +99,8 @@ public static partial class Program
         return parameters.Length > 0 && count > parameters.Length && parameters[parameters.Length - 1].ParameterType == typeof(string);
     }
 
-    static object Convert(string word, Type type)
+    /// <summary>A word of input as a value of the type.</summary>
+    public static object Convert(string word, Type type)
     {
         if (type == typeof(string))
             return word;

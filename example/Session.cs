@@ -1,4 +1,4 @@
-// Level parts for the session and the in-game UI: GameInfo, the random rooms, the UI holder and its
+// Level parts for the session and the in-game UI: GameInfo, the random rooms, LogIn, the UI holder and its
 // panels, the chat with its line prefabs, and the Photon network object.
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,8 +27,8 @@ public static partial class Program
         GameObject prefabs = MakePanel("Prefabs", null, false);
         Chat chat = Make("Chat", canvas).AddComponent<Chat>();
         chat.ChatMessage = Make("ChatInput", canvas).AddComponent<InputField>();
-        chat.NameAndLinePrefab = MakeChatRow("NameAndLine", prefabs);
-        chat.LinePrefab = MakeChatRow("Line", prefabs);
+        chat.NameAndLinePrefab = RowPrefab("NameAndLine", prefabs, "Name", "Message");
+        chat.LinePrefab = RowPrefab("Line", prefabs, "Name", "Message");
 
         GameObject network = Make("Network");
         network.AddComponent<PhotonView>();
@@ -40,6 +40,7 @@ public static partial class Program
     {
         Make("GameInfo").AddComponent<GameInfo>().gameObject.AddComponent<vp_MPConnection>();
         Make("AllRandomRooms").AddComponent<AllRandomRooms>().BeingUsedRooms = new List<string>();
+        Make("LogIn").AddComponent<LogIn>();
     }
 
     static GameObject MakePanel(string name, GameObject parent, bool active)
@@ -49,13 +50,11 @@ public static partial class Program
         return panel;
     }
 
-    // A chat row: its first child holds the name Text and the message Text.
-    static GameObject MakeChatRow(string name, GameObject parent)
+    // A row prefab (a chat line, a scoreboard line): its first child holds one Text per name.
+    static GameObject RowPrefab(string name, GameObject parent, params string[] texts)
     {
         GameObject row = Make(name, parent);
-        GameObject line = Make("Row", row);
-        MakeText("Name", line);
-        MakeText("Message", line);
+        TextRow("Row", row, texts);
         return row;
     }
 }

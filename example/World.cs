@@ -33,12 +33,9 @@ public static partial class Program
             engine.Blocks[id] = block;
         }
         engineObject.AddComponent<ChunkManager>();
-        if (Camera.main == null)
-        {
-            GameObject camera = Make("Main Camera", null, "MainCamera");
-            camera.AddComponent<Camera>();
-            camera.transform.position = new Vector3(8, 10, 8);
-        }
+        GameObject camera = Make("Main Camera", null, "MainCamera");
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(8, 10, 8);
         Make("Sensor").AddComponent<ColliderEventsSender>().transform.position = new Vector3(4, 8, 4);
         Make("World").AddComponent<WorldView>();
     }

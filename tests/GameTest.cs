@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty scene with the engine's clock at 0.</summary>
+/// <summary>Each test starts from an empty scene with the engine's clock at 0, as the master of a TDM match on the Contra side.</summary>
 public abstract class GameTest : IDisposable
 {
     readonly StringWriter log = new StringWriter();
@@ -15,6 +15,9 @@ public abstract class GameTest : IDisposable
     {
         UnityHost.Reset();
         PhotonNetwork.isMasterClient = true;
+        GameInfo.GameMode = "TDM";
+        GameInfo.PlayerID = "Contra";
+        GameInfo.Zombie = GameInfo.WasMaster = false;
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Console.SetOut(log);
     }
@@ -27,6 +30,16 @@ public abstract class GameTest : IDisposable
         UnityHost.Frame(0.02f);
     }
 
+    /// <summary>Input lines as the start takes them, then one frame.</summary>
+    protected static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Program.Act(line.Split(' '));
+        UnityHost.Frame(0.02f);
+    }
+
+    protected static VoxelInfo Info(float x, float y, float z) => Engine.PositionToVoxelInfo(new Vector3(x, y, z));
+    protected static ushort At(float x, float y, float z) => Info(x, y, z).GetVoxel();
+
     /// <summary>What the game has printed so far.</summary>
     protected string Log => log.ToString();
 
@@ -34,5 +47,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(console);
         UnityHost.Reset();
+        if (Directory.Exists(Application.persistentDataPath))
+            Directory.Delete(Application.persistentDataPath, true);
     }
 }

@@ -7,14 +7,6 @@ using Xunit;
 
 public class LobbyTests : GameTest
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "lobby-tests");
-
-    public LobbyTests()
-    {
-        if (Directory.Exists(data)) Directory.Delete(data, true);
-        Application.persistentDataPath = data;
-    }
-
     static BlokyClient Client => Engine.BlokyNetwork.GetComponent<BlokyClient>();
 
     static void Arrive(Component receiver, string rpc, params object[] args)
@@ -29,7 +21,7 @@ public class LobbyTests : GameTest
         CloudClient cloud = CloudClient.Instance;
         Arrive(cloud, "WriteMap", "Castle", "c0.dat", new byte[] { 1, 2 });
         Arrive(cloud, "WriteMap", "Castle", "c1.dat", new byte[] { 3 });
-        Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(data, "Maps", "Castle", "c0.dat")));
+        Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Maps", "Castle", "c0.dat")));
         Assert.Single(MapBrowser.Instance.MapsPanel.transform.Cast<Transform>());
 
         PLobby lobby = PLobby.Instance;
@@ -68,7 +60,7 @@ public class LobbyTests : GameTest
         Load(0);
         CloudClient.Instance.WriteMap(map, file, new byte[] { 1 });
         Assert.Contains("Rejected map file path", Log);
-        Assert.Empty(Directory.GetFiles(data, "*.dat", SearchOption.AllDirectories));
+        Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*.dat", SearchOption.AllDirectories));
         Assert.Empty(MapBrowser.Instance.Maps);
     }
 

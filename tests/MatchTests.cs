@@ -14,7 +14,6 @@ public class MatchTests : GameTest
         GameInfo.PlayerName = "Ann";
         GameInfo.PlayerID = "Contra";
         GameInfo.Lang = lang;
-        GameInfo.Zombie = GameInfo.WasMaster = false;
         LobbyInventory.LevelSilverCoins = 0;
         PhotonNetwork.isMasterClient = master;
         Load(1);
@@ -26,13 +25,6 @@ public class MatchTests : GameTest
         Match(mode);
         Do("ChooseComand StartRound");
         Do(lines);
-    }
-
-    // Input lines as the start takes them, then one frame.
-    static void Do(params string[] lines)
-    {
-        foreach (string line in lines) Program.Act(line.Split(' '));
-        UnityHost.Frame(0.02f);
     }
 
     static PhotonServer Server => PhotonServer.Instance;

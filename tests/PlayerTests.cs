@@ -16,14 +16,11 @@ public class PlayerTests : GameTest
     {
         GameInfo.GameMode = mode;
         GameInfo.PlayerID = team;
-        GameInfo.Zombie = false;
         Options.MouseSensevity = 5;
         Load(1);
     }
 
-    static VoxelInfo Cell(float x, float y, float z) => Engine.PositionToVoxelInfo(new Vector3(x, y, z));
-    static ushort At(float x, float y, float z) => Cell(x, y, z).GetVoxel();
-    static void Set(float x, float y, float z, ushort id) { VoxelInfo v = Cell(x, y, z); v.chunk.SetVoxel(v.index, id, false); }
+    static void Set(float x, float y, float z, ushort id) { VoxelInfo v = Info(x, y, z); v.chunk.SetVoxel(v.index, id, false); }
     static GameObject Slot(ushort item) => GameObject.Find("Item" + item);
 
     // The player's eye at one point, looking at another.

@@ -12,9 +12,6 @@ public class ShopTests : GameTest
     // Level 1 in a TDM match, with the account's coins.
     static void Start(int silver, int gold)
     {
-        GameInfo.GameMode = "TDM";
-        GameInfo.PlayerID = "Contra";
-        GameInfo.Zombie = false;
         Load(1);
         LobbyInventory.SilverCoins = silver;
         LobbyInventory.GoldCoins = gold;
@@ -116,18 +113,11 @@ public class ShopTests : GameTest
     {
         Start(0, 1);
         GameInfo.Zombie = true;
-        try
-        {
-            Shop.ByAllAmmo();
-            Answer();
-            Assert.Equal(new ushort[] { 137, 33 }, Inv.NumItem);
-            Assert.Equal(new ushort[] { 3, 45 }, Inv.QuantityOfItems);
-            Assert.Equal(0, LobbyInventory.GoldCoins);
-        }
-        finally
-        {
-            GameInfo.Zombie = false;
-        }
+        Shop.ByAllAmmo();
+        Answer();
+        Assert.Equal(new ushort[] { 137, 33 }, Inv.NumItem);
+        Assert.Equal(new ushort[] { 3, 45 }, Inv.QuantityOfItems);
+        Assert.Equal(0, LobbyInventory.GoldCoins);
     }
 
     [Fact]

@@ -6,8 +6,6 @@ using Xunit;
 
 public class VoxelWorldTests : GameTest
 {
-    static ushort At(float x, float y, float z) => Engine.PositionToVoxelInfo(new Vector3(x, y, z)).GetVoxel();
-    static VoxelInfo Info(float x, float y, float z) => Engine.PositionToVoxelInfo(new Vector3(x, y, z));
     static Chunk ChunkAt(int x, int y, int z) => ChunkManager.GetChunk(x, y, z).GetComponent<Chunk>();
 
     // Records the sensor's events, as a block type that answers them would.
@@ -117,8 +115,7 @@ public class VoxelWorldTests : GameTest
         Voxel.ChangeBlock(Info(3, 7, 3), 6);
         Assert.Contains("RPC sent: ServerChangeBlock", Log);
         Assert.Equal(38, At(3, 7, 3));
-        Program.Act("BlockServer", "ReceiveChangeBlock", "2", "3", "7", "3", "0", "0", "0", "6");
-        Program.Act("BlockServer", "ReceivePlaceBlock", "2", "3", "6", "3", "0", "0", "0", "0");
+        Do("BlockServer ReceiveChangeBlock 2 3 7 3 0 0 0 6", "BlockServer ReceivePlaceBlock 2 3 6 3 0 0 0 0");
         Assert.Equal(6, At(3, 7, 3));
         Assert.Equal(0, At(3, 6, 3));
     }
@@ -183,29 +180,24 @@ public class VoxelWorldTests : GameTest
     {
         Load(1);
         PhotonNetwork.isMasterClient = false;
-        try
-        {
-            Assert.True(ChunkManager.SpawnChunk(6, 0, 6).GetComponent<Chunk>().VoxelsDone);
-            Engine.EnableMultiplayer = true;
-            Chunk client = ChunkManager.SpawnChunk(5, 0, 5).GetComponent<Chunk>();
-            Assert.Contains("RPC sent: SendVoxelData to MasterClient (Player 1, 5, 0, 5)", Log);
-            Assert.False(client.VoxelsDone);
-            Chunk master = ChunkAt(0, 0, 0);
-            master.SetVoxel(1, 9, 1, 7, true);
-            PhotonClient.Instance.ReceiveVoxelData(5, 0, 5, Encoding.Unicode.GetBytes(ChunkDataFiles.CompressData(master)));
-            Assert.Equal(master.VoxelData, client.VoxelData);
-            Assert.True(client.VoxelsDone);
-            Assert.Equal(1, ChunkManager.DataReceivedCount);
-        }
-        finally { PhotonNetwork.isMasterClient = true; }
+        Assert.True(ChunkManager.SpawnChunk(6, 0, 6).GetComponent<Chunk>().VoxelsDone);
+        Engine.EnableMultiplayer = true;
+        Chunk client = ChunkManager.SpawnChunk(5, 0, 5).GetComponent<Chunk>();
+        Assert.Contains("RPC sent: SendVoxelData to MasterClient (Player 1, 5, 0, 5)", Log);
+        Assert.False(client.VoxelsDone);
+        Chunk master = ChunkAt(0, 0, 0);
+        master.SetVoxel(1, 9, 1, 7, true);
+        PhotonClient.Instance.ReceiveVoxelData(5, 0, 5, Encoding.Unicode.GetBytes(ChunkDataFiles.CompressData(master)));
+        Assert.Equal(master.VoxelData, client.VoxelData);
+        Assert.True(client.VoxelsDone);
+        Assert.Equal(1, ChunkManager.DataReceivedCount);
     }
 
     [Fact]
     public void TheMasterAnswersWithTheChunkAndAnUnspawnedChunkIsSkipped()
     {
         Load(1);
-        Program.Act("Network", "SendVoxelData", "2", "0", "0", "0");
-        UnityHost.Frame(0.02f);
+        Do("Network SendVoxelData 2 0 0 0");
         Assert.Contains("RPC sent: ReceiveVoxelData to Player 2 (0, 0, 0, System.Byte[])", Log);
         byte[] data = Encoding.Unicode.GetBytes(ChunkDataFiles.CompressData(ChunkAt(0, 0, 0)));
         Engine.BlokyNetwork.GetComponent<BlokyClient>().ReceiveVoxelData(0, 9, 0, data);
@@ -231,8 +223,7 @@ public class VoxelWorldTests : GameTest
     public void SavingAMapWritesEveryChunkAndWipingBringsTheGeneratedWorldBack()
     {
         Load(1);
-        string dir = Path.Combine(Path.GetTempPath(), "voxel" + System.Guid.NewGuid());
-        Application.persistentDataPath = dir;
+        string dir = Application.persistentDataPath;
         Voxel.PlaceBlock(Info(3, 8, 3), 5);
         Shop shop = GameObject.Find("Shop").GetComponent<Shop>();
         shop.Filename.text = "City";
@@ -249,6 +240,5 @@ public class VoxelWorldTests : GameTest
         UnityHost.Run(0.6f);
         Assert.Equal(0, At(3, 8, 3));
         Assert.Equal(0, At(19, 24, 19));
-        Directory.Delete(dir, true);
     }
 }
