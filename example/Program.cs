@@ -24,12 +24,22 @@ public static partial class Program
             if (words.Length == 0 || words[0].StartsWith("#"))
                 continue;
             Console.WriteLine("> " + line);
-            if (words[0] == "wait")
-                UnityHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture), Step);
-            else if (words[0] == "show")
-                Show(GameObject.Find(words[1]), "");
-            else
-                Act(words);
+            // A throwing action is printed and the next line runs, as Unity goes on after a handler throws.
+            try
+            {
+                if (words[0] == "wait")
+                    UnityHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture), Step);
+                else if (words[0] == "show")
+                    Show(GameObject.Find(words[1]), "");
+                else if (words[0] == "type")
+                    UnityHost.Type(string.Join(" ", words.Skip(1)));
+                else
+                    Act(words);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
             UnityHost.Frame(Step);
         }
     }
@@ -51,12 +61,15 @@ public static partial class Program
             return;
         }
         bool called = false;
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        // An arriving message reaches every script of the object that receives it, and no plain method of that name.
+        bool message = target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethods(All).Any(m => m.Name == words[1] && Fits(m.GetParameters(), words.Length - 2) && IsMessage(m)));
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
-            foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (MethodInfo method in script.GetType().GetMethods(All))
             {
                 ParameterInfo[] parameters = method.GetParameters();
-                if (method.Name != words[1] || !Fits(parameters, words.Length - 2))
+                if (method.Name != words[1] || !Fits(parameters, words.Length - 2) || (message && !IsMessage(method)))
                     continue;
                 object[] values = new object[parameters.Length];
                 for (int i = 0; i < parameters.Length; i++)
@@ -65,13 +78,12 @@ public static partial class Program
                     string word = rest ? string.Join(" ", words.Skip(i + 2)) : words[i + 2];
                     values[i] = Convert(word, parameters[i].ParameterType);
                 }
-                object result = method.Invoke(script, values);
+                object result = method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, values, null);
                 if (result is IEnumerator routine)
                     script.StartCoroutine(routine);
                 else if (method.ReturnType != typeof(void))
                     Console.WriteLine("= " + result);
-                // An arriving message reaches every script of the object that receives it.
-                if (!method.GetCustomAttributes().Any(a => a.GetType().Name == "PunRPC" || a.GetType().Name == "RPC"))
+                if (!message)
                     return;
                 called = true;
                 break;
@@ -79,6 +91,11 @@ public static partial class Program
         }
         if (!called)
             Console.WriteLine("No method " + words[1] + " with " + (words.Length - 2) + " arguments on " + words[0]);
+    }
+
+    static bool IsMessage(MethodInfo method)
+    {
+        return method.GetCustomAttributes().Any(a => a.GetType().Name == "PunRPC" || a.GetType().Name == "RPC");
     }
 
     /// <summary>Prints an object and its active children, with what their Texts show, as a player would see it.</summary>

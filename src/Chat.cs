@@ -28,6 +28,7 @@ public class Chat : MonoBehaviour {
     }
     public void SendChatMessage()
     {
+        if (MyMessage != null) ChatMessage.text = MyMessage.text;
         // Empty text is not sent and leaves ChatActive unchanged.
         if (ChatMessage.text.Length>0)
         {

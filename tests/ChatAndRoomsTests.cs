@@ -21,7 +21,9 @@ public class ChatAndRoomsTests : GameTest
         Load(1);
         Chat.Instance.OpenEnterChatMessageWindow();
         Assert.True(GameUI.Instance.ChatActive);
-        Send("hi all");
+        UnityHost.Type("hi all");
+        Chat.Instance.SendChatMessage();
+        Assert.Contains("RPC sent: SendChatMessageToAll to Others (" + GameInfo.PlayerName + ", Contra, hi all)", Log);
         Assert.Equal(GameInfo.PlayerName + ":", Part(Chat.Instance.transform.GetChild(0), 0).text);
         Assert.False(GameUI.Instance.ChatActive);
         Assert.Equal("", Chat.Instance.ChatMessage.text);
@@ -54,7 +56,8 @@ public class ChatAndRoomsTests : GameTest
     {
         Load(1);
         Chat.Instance.OpenEnterChatMessageWindow();
-        Send("");
+        UnityHost.Type("");
+        Chat.Instance.SendChatMessage();
         Assert.Empty(Lines());
         Assert.True(GameUI.Instance.ChatActive);
     }

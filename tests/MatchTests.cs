@@ -236,6 +236,14 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void ClientStartsTheRoundWhenTheMasterRestartsTheMatch()
+    {
+        Match("TDM", master: false);
+        Do("Network RestartMatch");
+        Assert.Contains("RPC sent: AskAbilityNewPlayer to MasterClient (Player 1)", Log);
+    }
+
+    [Fact]
     public void EndOfRoundBoardPaysTheRoundAndClientPreparesTheAd()
     {
         Round("TDM", Bob, AnnKillsBob, "Network DecrementTeamCountToServer 2 Terror");

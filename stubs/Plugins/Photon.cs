@@ -1,5 +1,5 @@
 // Stand-in for Photon PUN (classic): one room with the local player (ID 1), the master client unless
-// the host says otherwise. RPCs for the local player run at once; RPCs for anyone else are printed as sent.
+// the host says otherwise. RPCs for the local player run at once; RPCs for anyone else (and those to All) are printed as sent.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -61,6 +61,8 @@ public class PhotonView : MonoBehaviour
 
     void Dispatch(string name, object target, bool local, object[] args)
     {
+        if (target is PhotonTargets.All)
+            UnityHost.PrintSent(name, "Others", args);
         if (!local)
         {
             UnityHost.PrintSent(name, target, args);

@@ -71,6 +71,9 @@ namespace UnityEngine
             if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; Load(level); }
         }
 
+        /// <summary>Types on the touch keyboard opened last, replacing its text.</summary>
+        public static void Type(string text) { TouchScreenKeyboard.open?.text = text; }
+
         public static void Reset()
         {
             foreach (GameObject go in objects)
@@ -80,6 +83,7 @@ namespace UnityEngine
             }
             objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear();
             pendingLevel = -1;
+            TouchScreenKeyboard.open = null;
             now = 0; Time.frameCount = 0; Time.deltaTime = 0;
             Application.loadedLevel = 0;
             Network.ResetState();

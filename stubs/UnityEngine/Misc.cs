@@ -82,8 +82,9 @@ namespace UnityEngine
 
     public class TouchScreenKeyboard
     {
+        internal static TouchScreenKeyboard open;
         public string text { get; set; }
-        public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard { text = text }; }
+        public static TouchScreenKeyboard Open(string text) { return open = new TouchScreenKeyboard { text = text }; }
     }
 
     public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube }

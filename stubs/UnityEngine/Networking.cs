@@ -50,6 +50,8 @@ namespace UnityEngine
         void Send(string name, bool local, string receivers, object[] args)
         {
             args = args ?? new object[] { null };
+            if (receivers == "All")
+                UnityHost.PrintSent(name, RPCMode.Others, args);
             if (!local)
             {
                 UnityHost.PrintSent(name, receivers, args);
