@@ -62,14 +62,15 @@ public static partial class Program
         }
         bool called = false;
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        bool Named(MethodInfo m) => m.Name == words[1] && Fits(m.GetParameters(), words.Length - 2);
         // An arriving message reaches every script of the object that receives it, and no plain method of that name.
-        bool message = target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethods(All).Any(m => m.Name == words[1] && Fits(m.GetParameters(), words.Length - 2) && IsMessage(m)));
+        bool message = target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethods(All).Any(m => Named(m) && IsMessage(m)));
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
             foreach (MethodInfo method in script.GetType().GetMethods(All))
             {
                 ParameterInfo[] parameters = method.GetParameters();
-                if (method.Name != words[1] || !Fits(parameters, words.Length - 2) || (message && !IsMessage(method)))
+                if (!Named(method) || (message && !IsMessage(method)))
                     continue;
                 object[] values = new object[parameters.Length];
                 for (int i = 0; i < parameters.Length; i++)

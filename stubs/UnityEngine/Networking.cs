@@ -43,14 +43,14 @@ namespace UnityEngine
         public void RPC(string name, RPCMode mode, params object[] args)
         {
             bool local = mode == RPCMode.All || (mode == RPCMode.Server && Network.isServer);
-            Send(name, local, mode.ToString(), args);
+            Send(name, local, mode, args);
         }
-        public void RPC(string name, NetworkPlayer target, params object[] args) { Send(name, target == Network.player, target.ToString(), args); }
+        public void RPC(string name, NetworkPlayer target, params object[] args) { Send(name, target == Network.player, target, args); }
 
-        void Send(string name, bool local, string receivers, object[] args)
+        void Send(string name, bool local, object receivers, object[] args)
         {
             args = args ?? new object[] { null };
-            if (receivers == "All")
+            if (receivers is RPCMode.All)
                 UnityHost.PrintSent(name, RPCMode.Others, args);
             if (!local)
             {
