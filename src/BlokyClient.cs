@@ -37,7 +37,7 @@ public class BlokyClient: MonoBehaviour {
 
 	public void FoundRespawn()
 	{
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if (LobbyGO != null) {
 			GetComponent<NetworkView>().RPC ("RespawnPalyer", RPCMode.Server, Network.player, LobbyGO.GetComponent<Lobby> ().ID);
 		}
@@ -48,7 +48,7 @@ public class BlokyClient: MonoBehaviour {
 	{
 		if( Application.loadedLevel == 1 )
 		{
-			GameObject LobbyGO = Lobby.Instance.gameObject;
+			GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 
 			if( LobbyGO != null && TeamRespawn.Instance && LobbyGO.GetComponent<Lobby>().TeamDeathmatch == true )
 			{
@@ -289,8 +289,8 @@ public class BlokyClient: MonoBehaviour {
 					return;
 				}
 			}
-			Debug.Log("No "+ EnemyName +" found for move"); 
 		}
+		Debug.Log("No "+ EnemyName +" found for move"); 
 		CreatePlayerItself (EnemyPlayer, new Vector3(200, 80, 200), EnemyName, EnemyID, string.Empty);
 	}
 
@@ -351,7 +351,7 @@ public class BlokyClient: MonoBehaviour {
 
 	public void SendCoordinatesThrowGrenadeToServer(Vector3 PositionOfGrenade, Quaternion RotationOfGrenade, Vector3 Impulse)
 	{
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if (LobbyGO != null) {
 			GetComponent<NetworkView>().RPC ("SendCoordinatesGrenadeToServer", RPCMode.Server, Network.player, PositionOfGrenade, RotationOfGrenade, Impulse, LobbyGO.GetComponent<Lobby>().LogIn);
 		}
@@ -371,7 +371,7 @@ public class BlokyClient: MonoBehaviour {
 	// Tells the server our animation.
 
 	public void SendMyAnimationToServer(string animation) {
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if (LobbyGO != null) {
 			GetComponent<NetworkView>().RPC ("SendAnimationToServer", RPCMode.Server, Network.player, animation, LobbyGO.GetComponent<Lobby> ().LogIn);
 		}
@@ -383,7 +383,7 @@ public class BlokyClient: MonoBehaviour {
 	{
 		if (Application.loadedLevel == 1) {
 			GameObject Player = PlayerAnim.Instance.gameObject;
-			GameObject LobbyGO = Lobby.Instance.gameObject;
+			GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 
 			if (Player && LobbyGO) {
 				Index i = Engine.PositionToChunkIndex (Player.transform.position);
@@ -443,7 +443,7 @@ public class BlokyClient: MonoBehaviour {
 
 	public void SendDamageToEnemy(string NameEnemyToDamage, float Damage, string Weapoon)
 	{
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if (LobbyGO != null) {
 			GetComponent<NetworkView>().RPC("SendDamage", RPCMode.Server, NameEnemyToDamage, Damage, LobbyGO.GetComponent<Lobby>().LogIn, LobbyGO.GetComponent<Lobby>().ID, Weapoon);
 		}
@@ -454,7 +454,7 @@ public class BlokyClient: MonoBehaviour {
 	{
 		Debug.Log ("Recive Death " + NameDeathPlayer);
 
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if (LobbyGO && LobbyGO.GetComponent<Lobby>().LogIn == Killer) {
 			GameObject Gui = Inventory.Instance.gameObject;
 			if (Gui) {
@@ -485,7 +485,7 @@ public class BlokyClient: MonoBehaviour {
 	[PunRPC]
 	public void GetDamage(string name, float Damage, string Killer, string KillerID, string Weapoon)
 	{
-		GameObject LobbyGO = Lobby.Instance.gameObject;
+		GameObject LobbyGO = Lobby.Instance ? Lobby.Instance.gameObject : null;
 		if(LobbyGO != null && LobbyGO.GetComponent<Lobby>().LogIn == name)
 		{ 
 			GameObject Gui = Inventory.Instance.gameObject;
@@ -510,7 +510,7 @@ public class BlokyClient: MonoBehaviour {
 			{
 				EndGamePanel.SetActive(true);
 			}
-			EndGamePanel.GetComponent<LeedBoard>().AddNewEntry(NamePlayer, ScoreNum, NumDeath, "Terror", 0);
+			if (EndGamePanel) EndGamePanel.GetComponent<LeedBoard>().AddNewEntry(NamePlayer, ScoreNum, NumDeath, "Terror", 0);
 		}
 	}
 	[PunRPC]

@@ -225,9 +225,9 @@ public class LeedBoard : MonoBehaviour
 					if (GameInfo.Lang == "RU") TimerCountDownText.text = MenuLang.NewGameStartedInRU + CountDown.ToString();
 					else if (GameInfo.Lang == "UA") TimerCountDownText.text = MenuLang.NewGameStartedInUA + CountDown.ToString();
 					else TimerCountDownText.text = "New game started in  " + CountDown.ToString();
-					// On the client that was master, 11 jumps to 7, so its wait is four seconds
+					// On the client that was master, 10 jumps to 6 after its sound, so its wait is four seconds
 					// shorter than on the other clients.
-					if (CountDown == 11 && GameInfo.WasMaster) CountDown = 7;
+					if (CountDown == 10 && GameInfo.WasMaster) CountDown = 6;
 				}
 				else if(CountDown <= 0)
 				{
@@ -506,15 +506,16 @@ public class LeedBoard : MonoBehaviour
 
 	/// <summary>
 	/// Shows one player row and works out the coins for it. For the local player, the gold shown
-	/// and credited is the base plus LevelSilverCoins, with no per-kill bonus. For example, a Dusty
-	/// TDM win with 40 level coins gives 25 + 40 = 65, shown as "+    65".
+	/// is the base plus LevelSilverCoins, with no per-kill bonus; only the base is credited here, as
+	/// the end of the round credits LevelSilverCoins. For example, a Dusty TDM win with 40 level
+	/// coins credits 25 and shows 25 + 40 = 65 as "+    65".
 	/// </summary>
 	public void AddNewEntry(string NamePlayer, int ScoreNum, int NumDeath, string IDCommand, int NumGold)
 	{
 		if (NamePlayer == GameInfo.PlayerName)
 		{
-			NumGold += LobbyInventory.LevelSilverCoins;
 			PShop.Instance.AddSilverCoins(NumGold);
+			NumGold += LobbyInventory.LevelSilverCoins;
 			ShowSilverCoins(NumGold);
 		}
 		else if (GameInfo.GameMode == "DM")

@@ -247,11 +247,11 @@ public class OptionsGame : MonoBehaviour
 		// если id имени есть то редактируем поля
 			for(int i = 0; i <= LeedItemsTerrors.Count-1; i++)
 			{
-				// Both lists are searched by object name before the team is checked, so an
-				// existing row stays in the list it was first put in, even if IDCommand now names
-				// the other team.
+				// Both lists are searched by object name. A row found in the other team's list
+				// moves to the list that IDCommand names and is placed again from there.
 				if(LeedItemsTerrors[i].name == NamePlayer)
 				{
+					if(IDCommand != "Terror") { LeedItemsContras.Add(LeedItemsTerrors[i]); LeedItemsTerrors.RemoveAt(i); AddNewEntry(NamePlayer, ScoreNum, NumDeath, IDCommand); return; }
 					// Sibling slot 0 holds the Terror header, so a Terror row sits at its list
 					// index plus 1. Example: third Terror player (index 2) goes to sibling 3.
 					LeedItemsTerrors[i].transform.SetSiblingIndex(PhotonServer.Instance.LidPlayersTerror.FindIndex(name => name.NamePlayer == NamePlayer) + 1);
@@ -266,6 +266,7 @@ public class OptionsGame : MonoBehaviour
 			{
 				if(LeedItemsContras[i].name == NamePlayer)
 				{
+					if(IDCommand == "Terror") { LeedItemsTerrors.Add(LeedItemsContras[i]); LeedItemsContras.RemoveAt(i); AddNewEntry(NamePlayer, ScoreNum, NumDeath, IDCommand); return; }
 					// Contra rows come after the Terror header (1), all Terror rows
 					// (LidPlayersTerror.Count) and the Contra header (1). Example: 4 Terror
 					// players, Contra index 0 gives 0+1+4+1 = 6.

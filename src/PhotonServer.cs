@@ -335,7 +335,7 @@ public class PhotonServer : MonoBehaviour
         }
         else
         {
-            if (Weapoon != "Suicided")
+            if (KillerPanel.Instance && Weapoon != "Suicided")
                 KillerPanel.Instance.NewKill(KilledPlayer, TeamIDKilled, Killer, TeamIDKiller, Weapoon);
         }
 

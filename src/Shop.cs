@@ -896,12 +896,12 @@ public class Shop : MonoBehaviour {
 
 	private void SelectGrenadeItself(){
 		PlayerAnimation.Instance.DisableSelectedWeapoon();
-		// The saved count is given back in one add. If the add fails, the selection state and
+		// The saved count is given back in one add, once: it is then cleared, so selecting the
+		// grenade again keeps the grenades in hand. If the add fails, the selection state and
 		// buttons stay as they were.
 		if(MyInventory.AddInventoryItem(124,EndGrenades)){
-			// Selecting a grenade also clears every primary-weapon selection and its buttons, not
-			// only the bazooka selection.
-			UnselectAllItems();
+			EndGrenades=0;
+			// Selecting a grenade deselects the bazooka but leaves the primary weapon alone.
 			LobbyInventory.BazookaShop.Selected=false;
 			LobbyInventory.GrenadeShop.Selected=true;
 			BazookaButtonON.SetActive(false);

@@ -49,6 +49,15 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void ScoreboardMovesAPlayerWhoChangesTeamUnderTheNewHeader()
+    {
+        Round("TDM", Bob, "Network AddPlayerLeedboard 3 Cid Terror", AnnKillsBob, "Network ChangeCommandOfPlayer 2 Contra");
+        Assert.Equal(new[] { "Red Team - 1", "Cid 0 0", "Blue Team - 2", "Ann 1 0", "Bob 0 1" }, Rows(OptionsGame.Instance.ItemContainer));
+        Do("Network ChangeCommandOfPlayer 1 Terror");
+        Assert.Equal(new[] { "Red Team - 2", "Ann 1 0", "Cid 0 0", "Blue Team - 1", "Bob 0 1" }, Rows(OptionsGame.Instance.ItemContainer));
+    }
+
+    [Fact]
     public void ClientFollowsTheMastersBoardChangesOnly()
     {
         Match("TDM", master: false);
@@ -251,13 +260,13 @@ public class MatchTests : GameTest
         Do("Network SendLidboardToAllPlayers");
         LeedBoard board = GameUI.Instance.EndGamePanelGO.GetComponent<LeedBoard>();
         Assert.Equal(new[] { "Blue Team - 1", "Ann 1 0 +    27", "Red Team - 1", "Bob 0 1 +    15" }, Rows(board.ItemContainer));
-        Assert.Equal((silver + 27, "+27"), (LobbyInventory.SilverCoins, Texts(board.GoldRev.transform)));
+        Assert.Equal((silver + 25, "+27"), (LobbyInventory.SilverCoins, Texts(board.GoldRev.transform)));
         UnityHost.Run(2.1f);
         Assert.Equal(("Blue Team Wins!", "New game started in  10"), (Win.text, board.TimerCountDownText.text));
         Assert.Equal((board.ContraWinSND, true), (board.GetComponent<AudioSource>().clip, board.GetComponent<AudioSource>().isPlaying));
         PlayerPrefs.SetInt("GlokShopSelected", 7);
         UnityHost.Run(10f);
-        Assert.Equal((0, silver + 29), (LobbyInventory.LevelSilverCoins, LobbyInventory.SilverCoins));
+        Assert.Equal((0, silver + 27), (LobbyInventory.LevelSilverCoins, LobbyInventory.SilverCoins));
         Assert.Equal(LobbyInventory.GlokShop.Selected ? 1 : 0, PlayerPrefs.GetInt("GlokShopSelected"));
         Assert.True(Advertiser.Instance.needToShow && board.LoadingEndGame.activeSelf);
         Assert.Contains("Appodeal: cache 128", Log);

@@ -124,6 +124,7 @@ public class ShopTests : GameTest
     public void BazookaAndGrenadeExchangeKeepsTheGrenadeCount()
     {
         Start(0, 0);
+        Shop.SelectAK47();
         Inv.AddInventoryItem(124, 3);
         Shop.SelectBazooka();
         UnityHost.Run(0.6f);
@@ -131,8 +132,13 @@ public class ShopTests : GameTest
         Shop.SelectGrenade();
         UnityHost.Run(0.6f);
         Assert.Equal(new ushort[] { 3, 0 }, new[] { Inv.GetQantityItems(124), Inv.GetQantityItems(131) });
-        Assert.True(LobbyInventory.GrenadeShop.Selected);
-        Assert.True(Shop.BazookaButtonOFF.activeSelf);
+        Assert.True(LobbyInventory.GrenadeShop.Selected && LobbyInventory.AK47Shop.Selected);
+        Assert.True(Shop.BazookaButtonOFF.activeSelf && Shop.AK47ButtonON.activeSelf);
+        // Choosing the grenade again keeps a grenade bought since.
+        Inv.AddInventoryItem(124, 1);
+        Shop.SelectGrenade();
+        UnityHost.Run(0.6f);
+        Assert.Equal(4, Inv.GetQantityItems(124));
     }
 
     [Fact]
