@@ -209,13 +209,13 @@ public class BlokyClient: MonoBehaviour {
 			if (Lobby.Instance.gameObject && Lobby3Item != null) {
 				if( EnemyID == "Contra" && Lobby.Instance.BluePanel != null ) {
 					Lobby.Instance.LobbyPlayersBlueTeam.Add (NameEnemy);
-					GameObject Talbe = Object.Instantiate (Lobby3Item) as GameObject;
+					GameObject Talbe = Object.Instantiate (Lobby3Item);
 					Talbe.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
 					Talbe.transform.SetParent(Lobby.Instance.BluePanel.transform, false);
 
 				} else if(Lobby.Instance.RedPanel != null ) {
 					Lobby.Instance.LobbyPlayersRedTeam.Add (NameEnemy);
-					GameObject Talbe = Object.Instantiate (Lobby3Item) as GameObject;
+					GameObject Talbe = Object.Instantiate (Lobby3Item);
 					Talbe.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
 					Talbe.transform.SetParent (Lobby.Instance.RedPanel.transform, false);
 				}
@@ -237,7 +237,7 @@ public class BlokyClient: MonoBehaviour {
 				}
 			}
 
-			GameObject Player = Instantiate (EnemyPrefab, PositionEnemy, Quaternion.identity) as GameObject;
+			GameObject Player = Instantiate (EnemyPrefab, PositionEnemy, Quaternion.identity);
 			Player.tag = "Enemy";
 			Player.name = NameEnemy;
 			Player.GetComponent<AvatarAnim> ().PlayerID = EnemyPlayer.ToString ();

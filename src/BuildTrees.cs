@@ -11,7 +11,7 @@ public class BuildTrees : MonoBehaviour {
 	public static void BuildThreeLevBlocks(int x, int y, int z, Chunk chunk, byte block, int random){
 
 		if (UnityEngine.Random.Range (0, random) == random - 1) {
-			chunk.SetVoxel (x - 1, y, z - 1, (ushort)block, true);
+			chunk.SetVoxel (x - 1, y, z - 1, block, true);
 		
 			// Spreading is checked on the current x and z only. It stops once |x| or |z| is over
 			// Treshold + 10, which is 12; y is never bounded.
@@ -19,9 +19,9 @@ public class BuildTrees : MonoBehaviour {
 				BuildThreeLevBlocks (x - 1, y, z - 1, chunk, block, random + 1);
 
 		
-			chunk.SetVoxel (x, y, z, (ushort)block, true);
+			chunk.SetVoxel (x, y, z, block, true);
 		
-			chunk.SetVoxel (x + 1, y, z + 1, (ushort)block, true);
+			chunk.SetVoxel (x + 1, y, z + 1, block, true);
 
 			if (Random.Range (0, random) == random - 1 && Mathf.Abs (x) - Treshold <= 10 && Mathf.Abs (z) - Treshold <= 10)
 				BuildThreeLevBlocks (x + 1, y, z + 1, chunk, block, random + 1);

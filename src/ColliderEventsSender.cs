@@ -17,7 +17,7 @@ public class ColliderEventsSender : MonoBehaviour {
 		VoxelInfo voxelInfo=new VoxelInfo(index,chunk);
 		// A prefab copy is made only to read its VoxelEvents, and it is destroyed at the end of
 		// every frame.
-		GameObject prototype = Instantiate(Engine.GetVoxelGameObject(voxelInfo.GetVoxel())) as GameObject;
+		GameObject prototype = Instantiate(Engine.GetVoxelGameObject(voxelInfo.GetVoxel()));
 		VoxelEvents events = prototype.GetComponent<VoxelEvents>();
 		if(events != null) {
 			// LastChunk and LastIndex update only for voxels with events. Passing through a voxel

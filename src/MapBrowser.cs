@@ -18,7 +18,7 @@ public class MapBrowser : MonoBehaviour
         if (Maps.Contains(nameMap))
             return;
         Maps.Add(nameMap);
-        GameObject row = Instantiate(MapItem) as GameObject;
+        GameObject row = Instantiate(MapItem);
         row.transform.GetChild(0).gameObject.GetComponent<Text>().text = nameMap;
         row.transform.SetParent(MapsPanel.transform, false);
     }

@@ -52,7 +52,7 @@ public class NewInventory : MonoBehaviour
             if (cell == null)
                 return false;
             // The slot's Awake reads its number, so the number is set before it is activated.
-            GameObject slot = Instantiate(SlotPrefab) as GameObject;
+            GameObject slot = Instantiate(SlotPrefab);
             slot.name = "Item" + numItem;
             slot.GetComponent<Item>().NumberItem = numItem;
             slot.transform.SetParent(cell, false);

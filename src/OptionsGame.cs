@@ -171,7 +171,7 @@ public class OptionsGame : MonoBehaviour
 			// / если id имени есть то редактируем поля
 			
 			// если id имени нет то создаем новый элемент
-				LeedItemsTerrors.Add( Instantiate(this.DescriptionPrefab) as GameObject );
+				LeedItemsTerrors.Add( Instantiate(this.DescriptionPrefab) );
 				
 				LeedItemsTerrors[LeedItemsTerrors.Count - 1].name = "Terror";
 				LeedItemsTerrors[LeedItemsTerrors.Count - 1].transform.SetParent(ItemContainer.transform, false);
@@ -198,7 +198,7 @@ public class OptionsGame : MonoBehaviour
 			// / если id имени есть то редактируем поля
 			
 			// если id имени нет то создаем новый элемент
-				LeedItemsContras.Add( Instantiate(this.DescriptionPrefab) as GameObject );
+				LeedItemsContras.Add( Instantiate(this.DescriptionPrefab) );
 				
 				LeedItemsContras[LeedItemsContras.Count - 1].name = "Contra";
 				LeedItemsContras[LeedItemsContras.Count - 1].transform.SetParent(ItemContainer.transform, false);
@@ -281,7 +281,7 @@ public class OptionsGame : MonoBehaviour
 		// если id имени нет то создаем новый элемент
 			if(IDCommand == "Terror")
 			{
-				LeedItemsTerrors.Add( Instantiate(this.LinePrefab) as GameObject );
+				LeedItemsTerrors.Add( Instantiate(this.LinePrefab) );
 				
 				LeedItemsTerrors[LeedItemsTerrors.Count - 1].name = NamePlayer;
 				LeedItemsTerrors[LeedItemsTerrors.Count - 1].transform.SetParent(ItemContainer.transform, false);
@@ -293,7 +293,7 @@ public class OptionsGame : MonoBehaviour
 			}
 			else
 			{
-				LeedItemsContras.Add( Instantiate(this.LinePrefab) as GameObject );
+				LeedItemsContras.Add( Instantiate(this.LinePrefab) );
 				
 				LeedItemsContras[LeedItemsContras.Count - 1].name = NamePlayer;
 				LeedItemsContras[LeedItemsContras.Count - 1].transform.SetParent(ItemContainer.transform, false);

@@ -230,7 +230,7 @@ public class PhotonClient : MonoBehaviour {
     if(chunkGO != null) {
       Index index = new Index(x, y, z);
       VoxelInfo Voxel = new VoxelInfo(index, chunkGO.GetComponent<Chunk>());
-      Voxel.chunk.SetVoxel(Voxel.index, (ushort)0, true);
+      Voxel.chunk.SetVoxel(Voxel.index, 0, true);
     }
   }
 

@@ -270,8 +270,8 @@ public class Shop : MonoBehaviour {
 			// The Terror side gets item 33 and every other player gets item 28. Both 10-block and
 			// 200-block purchases follow this rule.
 			if(GameInfo.PlayerID=="Terror")
-				MyInventory.AddInventoryItem(33,(ushort)10);//TerrorBlocks
-			else MyInventory.AddInventoryItem(28,(ushort)10);//WhiteBlocks
+				MyInventory.AddInventoryItem(33,10);//TerrorBlocks
+			else MyInventory.AddInventoryItem(28,10);//WhiteBlocks
 			// The builder brush list is recalculated so the new blocks can be used straight away.
 			if(GameInfo.GameMode == "Builder" && Brush.Instance)
 				Brush.Instance.CalculateAvalBrushes(false);
@@ -286,8 +286,8 @@ public class Shop : MonoBehaviour {
 			By200BlocksButton.GetComponent<Button>().interactable=true;
 			RecalculatePricesAndAbility();
 			if(GameInfo.PlayerID=="Terror")
-				MyInventory.AddInventoryItem(33,(ushort)200);
-			else MyInventory.AddInventoryItem(28,(ushort)200);
+				MyInventory.AddInventoryItem(33,200);
+			else MyInventory.AddInventoryItem(28,200);
 			if(GameInfo.GameMode == "Builder" && Brush.Instance)
 				Brush.Instance.CalculateAvalBrushes(false);
 		}
@@ -296,11 +296,11 @@ public class Shop : MonoBehaviour {
 			RecalculatePricesAndAbility();
 			// In zombie games, "all ammo" gives items 137 and 33 in place of the ammo refill.
 			if(GameInfo.Zombie){
-				MyInventory.AddInventoryItem(137,(ushort)3);
-				MyInventory.AddInventoryItem(33,(ushort)45);
+				MyInventory.AddInventoryItem(137,3);
+				MyInventory.AddInventoryItem(33,45);
 			}
 			else{
-				MyInventory.AddInventoryItem(124,(ushort)1);
+				MyInventory.AddInventoryItem(124,1);
 				LobbyInventory.AddAllAmmo();
 				ReloadButton.Instance.LoadAmmo();
 				ReloadButton.Instance.UpdateClip();

@@ -31,43 +31,43 @@ public class SpawnerGuns : MonoBehaviour
         // spawned here.
         if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(Ak47GO, transform.position, transform.rotation);
+            GameObject go = Instantiate(Ak47GO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if(Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(HatchetGO, transform.position, transform.rotation);
+            GameObject go = Instantiate(HatchetGO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(SpasGO, transform.position, transform.rotation);
+            GameObject go = Instantiate(SpasGO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(SniperGO, transform.position, transform.rotation);
+            GameObject go = Instantiate(SniperGO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(MP5GO, transform.position, transform.rotation);
+            GameObject go = Instantiate(MP5GO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(BerettaGO, transform.position, transform.rotation);
+            GameObject go = Instantiate(BerettaGO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
         else if (Random.Range(0, 5) < 1)
         {
-            GameObject go = (GameObject)Instantiate(GrenadeGO, transform.position, transform.rotation);
+            GameObject go = Instantiate(GrenadeGO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
 
         else
         {
-            GameObject go = (GameObject)Instantiate(M14GO, transform.position, transform.rotation);
+            GameObject go = Instantiate(M14GO, transform.position, transform.rotation);
             go.AddComponent<FlyGun>();
         }
     }

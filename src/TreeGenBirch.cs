@@ -13,18 +13,18 @@ public class TreeGenBirch : MonoBehaviour {
 	public static void BuildTree(int y,Chunk chunk){
 	
 		for(int a = -1; a < 4; a++)
-			chunk.SetVoxel(10,y+a,10, (ushort)4, true); 
+			chunk.SetVoxel(10,y+a,10, 4, true); 
 
 		for(int a = 4; a < 8; a++){
 			// Each new trunk block overwrites the centre leaf of the level below. Trunk (4) ends
 			// at y+6, so only the y+7 centre stays a leaf (9).
-			chunk.SetVoxel(10,y+a-1,10, (ushort)4, true);
+			chunk.SetVoxel(10,y+a-1,10, 4, true);
 		       
-			chunk.SetVoxel(10,y+a,10, (ushort)9, true); 
-			chunk.SetVoxel(10,y+a,11,(ushort)9, true);
-			chunk.SetVoxel(11,y+a,10,(ushort)9, true);
-			chunk.SetVoxel(10,y+a,9,(ushort)9, true);
-			chunk.SetVoxel(9,y+a,10,(ushort)9, true);
+			chunk.SetVoxel(10,y+a,10, 9, true); 
+			chunk.SetVoxel(10,y+a,11,9, true);
+			chunk.SetVoxel(11,y+a,10,9, true);
+			chunk.SetVoxel(10,y+a,9,9, true);
+			chunk.SetVoxel(9,y+a,10,9, true);
 		}
 	
 		for (int rows = 5; rows <=8; rows ++){

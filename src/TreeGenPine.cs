@@ -13,26 +13,26 @@ public class TreeGenPine : MonoBehaviour {
 		Debug.Log ("GeneratePine");
 
 		for(int a = 0; a <12; a++){
-			chunk.SetVoxel(10,y+a-1,10, (ushort)3, true);
+			chunk.SetVoxel(10,y+a-1,10, 3, true);
 		
 			if(a==0 || a ==3 ||a ==6){
-				chunk.SetVoxel(10,y+a+5,10,(ushort)9, true);
-				chunk.SetVoxel(10,y+5+a,11,(ushort)9, true);
-				chunk.SetVoxel(11,y+5+a,10,(ushort)9, true);
-				chunk.SetVoxel(10,y+5+a,9,(ushort)9, true);
-				chunk.SetVoxel(9,y+5+a,10,(ushort)9, true);
-				chunk.SetVoxel(11,y+5+a,11,(ushort)9, true);
-				chunk.SetVoxel(11,y+5+a,9,(ushort)9, true);
-				chunk.SetVoxel(9,y+5+a,9,(ushort)9, true);
-				chunk.SetVoxel(9,y+5+a,11,(ushort)9, true);
+				chunk.SetVoxel(10,y+a+5,10,9, true);
+				chunk.SetVoxel(10,y+5+a,11,9, true);
+				chunk.SetVoxel(11,y+5+a,10,9, true);
+				chunk.SetVoxel(10,y+5+a,9,9, true);
+				chunk.SetVoxel(9,y+5+a,10,9, true);
+				chunk.SetVoxel(11,y+5+a,11,9, true);
+				chunk.SetVoxel(11,y+5+a,9,9, true);
+				chunk.SetVoxel(9,y+5+a,9,9, true);
+				chunk.SetVoxel(9,y+5+a,11,9, true);
 			}
 		
 			if(a ==1 ||a==4||a==7) {
-				chunk.SetVoxel(10,y+a+5,10,(ushort)9, true);
-				chunk.SetVoxel(10,y+5+a,11,(ushort)9, true);
-				chunk.SetVoxel(11,y+5+a,10,(ushort)9, true);
-				chunk.SetVoxel(10,y+5+a,9,(ushort)9, true);
-				chunk.SetVoxel(9,y+5+a,10,(ushort)9, true);
+				chunk.SetVoxel(10,y+a+5,10,9, true);
+				chunk.SetVoxel(10,y+5+a,11,9, true);
+				chunk.SetVoxel(11,y+5+a,10,9, true);
+				chunk.SetVoxel(10,y+5+a,9,9, true);
+				chunk.SetVoxel(9,y+5+a,10,9, true);
 			}
 		}
 	

@@ -18,18 +18,18 @@ public class TreeGenSakura : MonoBehaviour {
 	public static void BuildTree(int y,Chunk chunk){
 		
 		for(int a = 0; a < 5; a++){
-			chunk.SetVoxel(10,y+a-1,10, (ushort)3, true);
+			chunk.SetVoxel(10,y+a-1,10, 3, true);
 		
 			if(a >=0){
-				chunk.SetVoxel(10,y+a+4,10,(ushort)8, true);
-				chunk.SetVoxel(10,y+4+a,11,(ushort)8, true);
-				chunk.SetVoxel(11,y+4+a,10,(ushort)8, true);
-				chunk.SetVoxel(10,y+4+a,9,(ushort)8, true);
-				chunk.SetVoxel(9,y+4+a,10,(ushort)8, true);
-				chunk.SetVoxel(11,y+4+a,11,(ushort)8, true);
-			    chunk.SetVoxel(11,y+4+a,9,(ushort)8, true);
-				chunk.SetVoxel(9,y+4+a,9,(ushort)8, true);
-				chunk.SetVoxel(9,y+4+a,11,(ushort)8, true);
+				chunk.SetVoxel(10,y+a+4,10,8, true);
+				chunk.SetVoxel(10,y+4+a,11,8, true);
+				chunk.SetVoxel(11,y+4+a,10,8, true);
+				chunk.SetVoxel(10,y+4+a,9,8, true);
+				chunk.SetVoxel(9,y+4+a,10,8, true);
+				chunk.SetVoxel(11,y+4+a,11,8, true);
+			    chunk.SetVoxel(11,y+4+a,9,8, true);
+				chunk.SetVoxel(9,y+4+a,9,8, true);
+				chunk.SetVoxel(9,y+4+a,11,8, true);
 			}
 		}
 		

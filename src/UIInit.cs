@@ -31,7 +31,7 @@ public class UIInit : MonoBehaviour
             // created.
             if (Player.GetComponent<vp_FPPlayerEventHandler>())
             {
-                NewUI = Instantiate(UIPrefab) as GameObject;
+                NewUI = Instantiate(UIPrefab);
                 NewUI.GetComponent<vp_UIManager>().Player = Player.GetComponent<vp_FPPlayerEventHandler>();
                 vp_Utility.LockCursor = false;
                 // Returning here keeps the search to a single UI instance per call.
@@ -43,7 +43,7 @@ public class UIInit : MonoBehaviour
     public void AddUISimply(vp_FPPlayerEventHandler Player)
     {
         // Each call spawns a new UI and overwrites NewUI. The cursor lock is left as it is.
-        NewUI = Instantiate(UIPrefab) as GameObject;
+        NewUI = Instantiate(UIPrefab);
         NewUI.GetComponent<vp_UIManager>().Player = Player;
         Debug.Log("Add player to control");
     }
