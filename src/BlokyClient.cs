@@ -159,7 +159,6 @@ public class BlokyClient: MonoBehaviour {
 	[PunRPC]
 	public void AutorizationFaled(string Reason)
 	{
-		GameObject Lobby = GameObject.FindGameObjectWithTag ("Lobby");
 	}
 
 	[PunRPC]

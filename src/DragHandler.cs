@@ -11,7 +11,6 @@ using UnityEngine.EventSystems;
 public class DragHandler : MonoBehaviour, IBeginDragHandler,IDragHandler,IEndDragHandler,IPointerClickHandler
 {
 	private Vector3 StartPosition;
-	private Vector3 tempPos;
 	public static GameObject DragObject;
 	private Transform StartParent;
 	private bool FirstStart = true;

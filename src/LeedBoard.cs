@@ -320,10 +320,8 @@ public class LeedBoard : MonoBehaviour
 		}
 		else
 		{
-			List<LeedPlayers> Terror = new List<LeedPlayers>();
-			List<LeedPlayers> Contra = new List<LeedPlayers>();
-			Terror = PhotonServer.Instance.LidPlayersTerror;
-			Contra = PhotonServer.Instance.LidPlayersContra;
+			List<LeedPlayers> Terror = PhotonServer.Instance.LidPlayersTerror;
+			List<LeedPlayers> Contra = PhotonServer.Instance.LidPlayersContra;
 
 			// Per-map base gold for TDM only. A map not listed leaves both at 0. On a draw, both
 			// teams get the loser amount.

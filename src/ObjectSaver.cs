@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Color, Vector3 and PrimitiveType come from UnityEngine, which BinarySaver's binder rejects. They
@@ -45,7 +44,6 @@ public class ObjectSaver
     ColorSL color;
     VectorSL position;
     public string objectName;
-    static Dictionary<string, int> rq;
 
     public ObjectSaver(GameObject obj, PrimitiveType objectType)
     {

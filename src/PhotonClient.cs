@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class PhotonClient : MonoBehaviour {
   public static PhotonClient Instance{ get; private set;}    
-  private int CheckSpawnsClient = 0;
 
   void Awake() {
     Instance = this;

@@ -842,8 +842,7 @@ public class PhotonServer : MonoBehaviour
         var formatter = new BinaryFormatter();
         formatter.Binder = new LeedPlayersBinder();
         var stream = new MemoryStream(bytes);
-        var MyPaleyers = (List<LeedPlayers>)formatter.Deserialize(stream);
-        return MyPaleyers;
+        return (List<LeedPlayers>)formatter.Deserialize(stream);
     }
     public void CreateAllPlayersLeedBoardForDM()
     {
