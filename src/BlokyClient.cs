@@ -270,7 +270,7 @@ public class BlokyClient: MonoBehaviour {
 			if (Enemy) {
 				if (Enemy.name == EnemyName) {
 					Enemy.GetComponent<AvatarAnim> ().PositionPlayer = PositionEnemy;
-					Enemy.GetComponent<AvatarAnim> ().Walk (new Vector3(0,0,0));
+					Enemy.GetComponent<AvatarAnim> ().Walk (Vector3.zero);
 					if (Animation != "Walk" && Enemy.GetComponent<AvatarAnim> ().PlayerAnimation != Animation)
 						Enemy.GetComponent<AvatarAnim> ().PlayAnim (Animation);
 					return;
@@ -284,7 +284,7 @@ public class BlokyClient: MonoBehaviour {
 				if (Enemy.name == EnemyName)
 				{
 					Enemy.GetComponent<AvatarAnim>().PositionPlayer = PositionEnemy;
-					Enemy.GetComponent<AvatarAnim>().Walk(new Vector3(0,0,0));
+					Enemy.GetComponent<AvatarAnim>().Walk(Vector3.zero);
 					return;
 				}
 			}

@@ -29,11 +29,11 @@ public class Brush : MonoBehaviour
     {
         // Zero scale hides the panel while its object stays active, so Instance and its references
         // stay usable.
-        transform.localScale = new Vector3(0, 0, 0);
+        transform.localScale = Vector3.zero;
     }
     public void ShowBrushPanel(bool FirstTime = false)
     {
-        transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
         CalculateAvalBrushes(FirstTime);
     }
     public void DeselectAllBrushes()

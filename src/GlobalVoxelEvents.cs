@@ -983,7 +983,7 @@ public class GlobalVoxelEvents : MonoBehaviour
                 {
                     PlayerAnimation.Instance.EmptyHandGO.SetActive(false);
                     Brush.Instance.HideBrushPanel();
-                    SelectedBlockInst.Instance.gameObject.transform.position = new Vector3(0, 0, 0);
+                    SelectedBlockInst.Instance.gameObject.transform.position = Vector3.zero;
                 }
                 NewInventory.Instance.ReduceInventoryItem(33, howMuch);
             }
@@ -993,7 +993,7 @@ public class GlobalVoxelEvents : MonoBehaviour
                 {
                     PlayerAnimation.Instance.EmptyHandGO.SetActive(false);
                     Brush.Instance.HideBrushPanel();
-                    SelectedBlockInst.Instance.gameObject.transform.position = new Vector3(0, 0, 0);
+                    SelectedBlockInst.Instance.gameObject.transform.position = Vector3.zero;
                 }
                 NewInventory.Instance.ReduceInventoryItem(28, howMuch);
             }
@@ -1030,7 +1030,7 @@ public class GlobalVoxelEvents : MonoBehaviour
             }
             else
             {
-                selectOBJ.transform.position = new Vector3(0, 0, 0);
+                selectOBJ.transform.position = Vector3.zero;
             }
             selectOBJ.GetComponent<Renderer>().enabled = true;
             selectOBJ.transform.rotation = voxelInfo.chunk.transform.rotation;

@@ -80,7 +80,7 @@ public class LeedBoard : MonoBehaviour
 		// keep that hierarchy.
 		ItemContainer = transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
 		// Scale 0 keeps the board invisible until the first countdown tick sets it to 1.
-		transform.localScale = new Vector3(0, 0, 0);
+		transform.localScale = Vector3.zero;
 		if (LoadingEndGame)	LoadingEndGame.SetActive(false);
 
 
@@ -106,7 +106,7 @@ public class LeedBoard : MonoBehaviour
 				{
 					if (GameInfo.GameMode == "TDM")
 					{
-						transform.localScale = new Vector3(1, 1, 1);
+						transform.localScale = Vector3.one;
 						// TDM decides the winner by comparing the TeamRespawn counters. Every
 						// other mode uses TeamWin.
 						if (TeamRespawn.Instance.RespawnTerror == TeamRespawn.Instance.RespawnContra)
@@ -150,7 +150,7 @@ public class LeedBoard : MonoBehaviour
 					}
 					else if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
 					{
-						transform.localScale = new Vector3(1, 1, 1);
+						transform.localScale = Vector3.one;
 						if (TeamWin.Instance.WinTerror == TeamWin.Instance.WinContra)
 						{
 							GameUI.Instance.CommandWinPanelGO.SetActive(true);
@@ -182,7 +182,7 @@ public class LeedBoard : MonoBehaviour
 					}
 					else if (GameInfo.GameMode == "Classic")
 					{
-						transform.localScale = new Vector3(1, 1, 1);
+						transform.localScale = Vector3.one;
 						if (TeamWin.Instance.WinTerror == TeamWin.Instance.WinContra)
 						{
 							GameUI.Instance.CommandWinPanelGO.SetActive(true);
@@ -220,7 +220,7 @@ public class LeedBoard : MonoBehaviour
 					}
 					else
 					{
-						transform.localScale = new Vector3(1, 1, 1);
+						transform.localScale = Vector3.one;
 					}
 					if (GameInfo.Lang == "RU") TimerCountDownText.text = MenuLang.NewGameStartedInRU + CountDown.ToString();
 					else if (GameInfo.Lang == "UA") TimerCountDownText.text = MenuLang.NewGameStartedInUA + CountDown.ToString();
@@ -264,7 +264,7 @@ public class LeedBoard : MonoBehaviour
                         GameInfo.Zombie = false;
                         // The non-skippable ad is cached only when the ad library does not already
                         // report it loaded.
-                        if (!AppodealAds.Unity.Api.Appodeal.isLoaded(128))
+                        if (!AppodealAds.Unity.Api.Appodeal.isLoaded(AppodealAds.Unity.Api.Appodeal.NON_SKIPPABLE_VIDEO))
                         {
                             Singleton<Advertiser>.Instance.CasheNonSkipableADS();
                         }

@@ -427,7 +427,7 @@ public class OptionsGame : MonoBehaviour
 	{
 		// The panel is shown and hidden by changing its scale, not by SetActive, so the object
 		// stays active and Start has already run.
-		transform.localScale = new Vector3(1, 1, 1);
+		transform.localScale = Vector3.one;
 		
 		// Setting the slider value can raise its change event, which would call ChangeSensetive
 		// with the same value.
@@ -461,7 +461,7 @@ public class OptionsGame : MonoBehaviour
 	public void HideOptionsWindow()
 	{
 		// Every hide, including the first one from Start, starts LogIn.Instance.SetOptionsData.
-		transform.localScale = new Vector3(0, 0, 0);
+		transform.localScale = Vector3.zero;
 		
 		StartCoroutine(LogIn.Instance.SetOptionsData());
 	}

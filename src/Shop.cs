@@ -315,12 +315,12 @@ public class Shop : MonoBehaviour {
 	/// because coins or ownership may have changed since it was last opened.
 	/// </summary>
 	public void ShowShopPannel(){
-		GameUI.Instance.ShopPanelGO.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		GameUI.Instance.ShopPanelGO.transform.localScale = Vector3.one;
 		RecalculatePricesAndAbility();
 	}
 
 	public void HideShopPannel(){
-		GameUI.Instance.ShopPanelGO.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
+		GameUI.Instance.ShopPanelGO.transform.localScale = Vector3.zero;
 	}
 
 	public void UnselectAllExplosItems(){
@@ -945,7 +945,7 @@ public class Shop : MonoBehaviour {
 		ByAllAmmoButton.GetComponent<Button>().interactable=true;
 		Image[] ImagesCup = ByAllAmmoButton.GetComponentsInChildren<Image>();
 		foreach (Image imag in ImagesCup){
-			imag.color=new Color(1.0f,1.0f,1.0f,1.0f);
+			imag.color=Color.white;
 		}
 	}
 	
