@@ -53,7 +53,7 @@ public class BlokyClient: MonoBehaviour {
 			if( LobbyGO != null && TeamRespawn.Instance && LobbyGO.GetComponent<Lobby>().TeamDeathmatch == true )
 			{
 				Debug.Log("Respawn contra: " + RespawnContra + " Respawn terror: " + RespawnTerror);
-				GameObject Player = Inventory.Instance.TeamPanelGO.gameObject;
+				GameObject TeamPanelGO = Inventory.Instance.TeamPanelGO.gameObject;
 
 				TeamRespawn.Instance.RespawnContra = RespawnContra;
 				TeamRespawn.Instance.RespawnTerror = RespawnTerror;
@@ -71,17 +71,17 @@ public class BlokyClient: MonoBehaviour {
 		if( Application.loadedLevel == 1 )
 		{
 			Debug.Log ("Time from server "+Minutes+":"+Seconds);
-			GameObject Player = Inventory.Instance.TimerGO;
-			if( Player )
+			GameObject TimerGO = Inventory.Instance.TimerGO;
+			if( TimerGO )
 			{
-				if(Player.activeSelf == false)
+				if(TimerGO.activeSelf == false)
 				{
-					Player.SetActive(true);
+					TimerGO.SetActive(true);
 				}
 
-				Player.GetComponent<Timer>().Minutes = Minutes;
-				Player.GetComponent<Timer>().Seconds = Seconds;
-				Player.GetComponent<Timer>().StartTimer = true;
+				TimerGO.GetComponent<Timer>().Minutes = Minutes;
+				TimerGO.GetComponent<Timer>().Seconds = Seconds;
+				TimerGO.GetComponent<Timer>().StartTimer = true;
 			}
 		}
 	}
@@ -208,15 +208,15 @@ public class BlokyClient: MonoBehaviour {
 			if (Lobby.Instance.gameObject && Lobby3Item != null) {
 				if( EnemyID == "Contra" && Lobby.Instance.BluePanel != null ) {
 					Lobby.Instance.LobbyPlayersBlueTeam.Add (NameEnemy);
-					GameObject Talbe = Object.Instantiate (Lobby3Item);
-					Talbe.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
-					Talbe.transform.SetParent(Lobby.Instance.BluePanel.transform, false);
+					GameObject Table = Object.Instantiate (Lobby3Item);
+					Table.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
+					Table.transform.SetParent(Lobby.Instance.BluePanel.transform, false);
 
 				} else if(Lobby.Instance.RedPanel != null ) {
 					Lobby.Instance.LobbyPlayersRedTeam.Add (NameEnemy);
-					GameObject Talbe = Object.Instantiate (Lobby3Item);
-					Talbe.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
-					Talbe.transform.SetParent (Lobby.Instance.RedPanel.transform, false);
+					GameObject Table = Object.Instantiate (Lobby3Item);
+					Table.transform.GetChild (0).gameObject.GetComponent<Text>().text = NameEnemy;
+					Table.transform.SetParent (Lobby.Instance.RedPanel.transform, false);
 				}
 			}
 

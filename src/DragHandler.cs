@@ -137,8 +137,8 @@ public class DragHandler : MonoBehaviour, IBeginDragHandler,IDragHandler,IEndDra
 	public void ClearAllSelectedColors()
 	{
 		GameObject[] ItemsArray = GameObject.FindGameObjectsWithTag("Items");
-		foreach(GameObject DelColor in ItemsArray)
-			DelColor.GetComponent<Image>().color = Color.white;
+		foreach(GameObject ItemGO in ItemsArray)
+			ItemGO.GetComponent<Image>().color = Color.white;
 	}
 	//Select Pistol on Start
 	public IEnumerator GetPistolOnStart()

@@ -46,7 +46,7 @@ public class PlayerAnimation : MonoBehaviour
         public LobbyShopItem Shop;
         public string Animation;
     }
-    static Weapoon W(GameObject go, LobbyShopItem shop, string animation)
+    static Weapoon NewWeapoon(GameObject go, LobbyShopItem shop, string animation)
     {
         return new Weapoon { GO = go, Shop = shop, Animation = animation };
     }
@@ -54,30 +54,30 @@ public class PlayerAnimation : MonoBehaviour
     Weapoon[] Weapoons()
     {
         return new[] {
-            W(Katana, LobbyInventory.KatanaShop, "Katana"), // 113
-            W(UZIGO, LobbyInventory.UZIShop, "Pistol"), // 114
-            W(PistolDEGO, LobbyInventory.DesertEagleShop, "Pistol"), // 115
-            W(NewHatchetGO, LobbyInventory.HatchetShop, "Knife"), // 116
-            W(ShotgunBlokyGO, LobbyInventory.ShotgunBlokyShop, "Shotgun"), // 117
-            W(M14GO, LobbyInventory.M14Shop, "Rifle"), // 118
-            W(PistolGlokGO, LobbyInventory.GlokShop, "Pistol"), // 119
-            W(RifleGO, LobbyInventory.AK47Shop, "Rifle"), // 120
-            W(PistolGO, LobbyInventory.BerettaShop, "Pistol"), // 121
-            W(ShotgunGO, LobbyInventory.ShotgunShop, "Shotgun"), // 122
-            W(SniperGO, LobbyInventory.SniperShop, "Sniper"), // 123
-            W(GrenadeGO, LobbyInventory.GrenadeShop, "Grenade"), // 124
-            W(HatchetGO, LobbyInventory.KnifeShop, "Knife"), // 125
-            W(MP5GO, LobbyInventory.MP5Shop, "Rifle"), // 126
-            W(Bazooka, LobbyInventory.BazookaShop, "Bazooka"), // 131
-            W(RifleModGO, LobbyInventory.AK47ModShop, "Rifle"), // 132
-            W(M14ModGO, LobbyInventory.M14ModShop, "Rifle"), // 133
-            W(MP5ModGO, LobbyInventory.MP5ModShop, "Rifle"), // 134
-            W(UZIModGO, LobbyInventory.UZIModShop, "Pistol"), // 135
-            W(ZombieHandsGO, ZombieHandsParameters, "Zombie"), // 136
-            W(ZombieGob, ZombieGobParameters, "Gob"), // 137
-            W(AKSUGO, LobbyInventory.AKSUShop, "Rifle"), // 138
-            W(SWDGO, LobbyInventory.SWDShop, "Sniper"), // 139
-            W(KarambitGO, LobbyInventory.KarambitShop, "Knife"), // 140
+            NewWeapoon(Katana, LobbyInventory.KatanaShop, "Katana"), // 113
+            NewWeapoon(UZIGO, LobbyInventory.UZIShop, "Pistol"), // 114
+            NewWeapoon(PistolDEGO, LobbyInventory.DesertEagleShop, "Pistol"), // 115
+            NewWeapoon(NewHatchetGO, LobbyInventory.HatchetShop, "Knife"), // 116
+            NewWeapoon(ShotgunBlokyGO, LobbyInventory.ShotgunBlokyShop, "Shotgun"), // 117
+            NewWeapoon(M14GO, LobbyInventory.M14Shop, "Rifle"), // 118
+            NewWeapoon(PistolGlokGO, LobbyInventory.GlokShop, "Pistol"), // 119
+            NewWeapoon(RifleGO, LobbyInventory.AK47Shop, "Rifle"), // 120
+            NewWeapoon(PistolGO, LobbyInventory.BerettaShop, "Pistol"), // 121
+            NewWeapoon(ShotgunGO, LobbyInventory.ShotgunShop, "Shotgun"), // 122
+            NewWeapoon(SniperGO, LobbyInventory.SniperShop, "Sniper"), // 123
+            NewWeapoon(GrenadeGO, LobbyInventory.GrenadeShop, "Grenade"), // 124
+            NewWeapoon(HatchetGO, LobbyInventory.KnifeShop, "Knife"), // 125
+            NewWeapoon(MP5GO, LobbyInventory.MP5Shop, "Rifle"), // 126
+            NewWeapoon(Bazooka, LobbyInventory.BazookaShop, "Bazooka"), // 131
+            NewWeapoon(RifleModGO, LobbyInventory.AK47ModShop, "Rifle"), // 132
+            NewWeapoon(M14ModGO, LobbyInventory.M14ModShop, "Rifle"), // 133
+            NewWeapoon(MP5ModGO, LobbyInventory.MP5ModShop, "Rifle"), // 134
+            NewWeapoon(UZIModGO, LobbyInventory.UZIModShop, "Pistol"), // 135
+            NewWeapoon(ZombieHandsGO, ZombieHandsParameters, "Zombie"), // 136
+            NewWeapoon(ZombieGob, ZombieGobParameters, "Gob"), // 137
+            NewWeapoon(AKSUGO, LobbyInventory.AKSUShop, "Rifle"), // 138
+            NewWeapoon(SWDGO, LobbyInventory.SWDShop, "Sniper"), // 139
+            NewWeapoon(KarambitGO, LobbyInventory.KarambitShop, "Knife"), // 140
         };
     }
     Weapoon InHands()

@@ -943,16 +943,16 @@ public class Shop : MonoBehaviour {
 	/// </summary>
 	public void SetActiveByAllAmmoButton(){
 		ByAllAmmoButton.GetComponent<Button>().interactable=true;
-		Image[] ImagesCup = ByAllAmmoButton.GetComponentsInChildren<Image>();
-		foreach (Image imag in ImagesCup){
+		Image[] Images = ByAllAmmoButton.GetComponentsInChildren<Image>();
+		foreach (Image imag in Images){
 			imag.color=Color.white;
 		}
 	}
 	
 	public void SetInActiveByAllAmmoButton(){
 		ByAllAmmoButton.GetComponent<Button>().interactable=false;
-		Image[] ImagesCup = ByAllAmmoButton.GetComponentsInChildren<Image>();
-		foreach (Image imag in ImagesCup){
+		Image[] Images = ByAllAmmoButton.GetComponentsInChildren<Image>();
+		foreach (Image imag in Images){
 			imag.color=new Color(1.0f,1.0f,1.0f,0.5f);
 		}
 	}

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 6: camera, rendering, sound, animation components).
+// Stands in for the Unity engine: camera, rendering, sound, animation components.
 namespace UnityEngine
 {
     public class Camera : Behaviour

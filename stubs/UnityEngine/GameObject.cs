@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 2: GameObject, Component, Behaviour, Transform).
+// Stands in for the Unity engine: GameObject, Component, Behaviour, Transform.
 using System;
 using System.Collections;
 using System.Collections.Generic;

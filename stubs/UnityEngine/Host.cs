@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 4: the scene, the frame loop and the host-facing UnityHost).
+// Stands in for the Unity engine: the scene, the frame loop and the host-facing UnityHost.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 5: vectors, quaternions, colours, Mathf, Random).
+// Stands in for the Unity engine: vectors, quaternions, colours, Mathf, Random.
 using System;
 using System.Globalization;
 

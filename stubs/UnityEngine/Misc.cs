@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 8: Time, Debug, Application, PlayerPrefs, input, attributes).
+// Stands in for the Unity engine: Time, Debug, Application, PlayerPrefs, input, attributes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

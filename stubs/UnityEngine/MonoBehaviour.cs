@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 3: MonoBehaviour, coroutines, Invoke).
+// Stands in for the Unity engine: MonoBehaviour, coroutines, Invoke.
 using System;
 using System.Collections;
 using System.Collections.Generic;

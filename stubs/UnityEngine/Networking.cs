@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 10: legacy networking; no transport, calls for other peers are printed).
+// Stands in for the Unity engine: legacy networking; no transport, calls for other peers are printed.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 1: Object identity, Instantiate, Destroy).
+// Stands in for the Unity engine: Object identity, Instantiate, Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 7: colliders and box/ray casts against axis-aligned boxes; no simulation).
+// Stands in for the Unity engine: colliders and box/ray casts against axis-aligned boxes; no simulation.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part 9: UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems).
+// Stands in for the Unity engine: UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
